@@ -1,0 +1,9 @@
+using UnityEngine;
+using SerializableClasses;
+
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class BGM_Container : MonoBehaviour {
+}

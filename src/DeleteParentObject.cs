@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DeleteParentObject : MonoBehaviour {
+
+		/// <summary>
+		/// Throws if this object has no parent.
+		/// </summary>
+		public void deleteParent(){
+		Destroy(transform.parent.gameObject);
+	}
+}

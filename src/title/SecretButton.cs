@@ -1,0 +1,130 @@
+using UnityEngine;
+
+namespace title
+{
+    /// <summary>
+    /// Holding this button for 3 seconds unlocks all levels; releasing earlier cancels it.
+    /// </summary>
+    public class SecretButton : MonoBehaviour, GPInterface.ITouchInput
+    {
+
+        public SelectAreas selectAreas;
+
+        SpriteRenderer spriteRenderer;
+
+        Areas areas;
+
+        public TileScreenInput tsi;
+
+        public bool triggered = false;
+
+        public bool locked = true;
+
+        /// <summary>
+        /// int.MinValue means no finger is tracked.
+        /// </summary>
+        int fingerID = int.MinValue;
+
+        // Use this for initialization
+        void Start()
+        {
+            spriteRenderer = GetComponent<SpriteRenderer>();
+            areas = Camera.main.GetComponent<Areas>();
+            // Priority 10 with the title screen input.
+            tsi.addTouchReceiver(this, 10);
+
+        }
+
+        public void unlock()
+        {
+            selectAreas.unlockALL();
+            areas.unlockAll();
+        }
+
+
+
+        public bool touchBegan(Vector3 touchPosition, int fingerID)
+        {
+
+            if (Utils.BoundaryCheck.checkBoundary(spriteRenderer.bounds, touchPosition))
+            {
+                this.fingerID = fingerID;
+                triggered = true;
+                // Pending Invoke fires unlock unless the release cancels it first.
+                Invoke("unlock", 3);
+                return triggered;
+            }
+            return triggered;
+
+        }
+        public bool touchMove(Vector3 touchPosition, int fingerID)
+        {
+
+            if (this.fingerID == fingerID)
+            {
+                // While held, moves of the tracking finger are claimed.
+                return triggered;
+            }
+
+            return false;
+        }
+
+        public bool touchEnd(Vector3 touchPosition, int fingerID)
+        {
+            if (triggered && this.fingerID == fingerID)
+            {
+                // CancelInvoke stops the pending unlock for this component.
+                CancelInvoke();
+                triggered = false;
+
+
+                return true;
+            }
+            return triggered;
+        }
+
+
+
+        public bool mouseDown(Vector3 touchPosition)
+        {
+            if (Utils.BoundaryCheck.checkBoundary(spriteRenderer.bounds, touchPosition))
+            {
+                // Mouse path tracks no finger; any release while triggered cancels.
+                Invoke("unlock", 3);
+                triggered = true;
+                return triggered;
+            }
+            return triggered;
+
+        }
+
+        public bool mouseMove(Vector3 touchPosition)
+        {
+            return triggered;
+        }
+
+        public bool mouseUp(Vector3 touchPosition)
+        {
+            if (triggered)
+            {
+                CancelInvoke();
+                triggered = false;
+
+
+
+
+                return true;
+            }
+
+
+
+            return triggered;
+        }
+
+        public void breakIt()
+        {
+
+        }
+    }
+
+}
