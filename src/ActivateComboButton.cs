@@ -1,9 +1,7 @@
 using UnityEngine;
 using GPInterface;
 using elsarex;
-using ma_SoundContainer;
 using Utils;
-using ma_handle;
 
 /// <summary>
 /// Tutorial button that enables the start scene once pressed and then stops taking input.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using sprite;
 using syvefen;
 
 public class HelperChainFire : HelperFire {

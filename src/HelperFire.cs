@@ -1,7 +1,6 @@
 using UnityEngine;
 using syvefen;
 using elsarex;
-using sprite;
 
 public class HelperFire : MonoBehaviour {
 	

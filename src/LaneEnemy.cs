@@ -18,6 +18,7 @@ public class LaneEnemy{
 	}
 
 	public enum Direction{
+		NONE,
 		STAY,
 		RANDOM,
 		UP,

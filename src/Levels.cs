@@ -20,6 +20,12 @@ public class Levels {
 
         public string extraName;
         public int extraScore;
+
+        public struct LEVEL_TYPE
+        {
+            public const int SUB_LVL_1 = 1;
+            public const int SUB_LVL_2 = 2;
+        }
     }
 
     public int current;

@@ -22,6 +22,7 @@ public enum PLAYSTATE
 public enum SOUND_TYPE
 {
 	SFX = 0,
-	BGM = 1
+	BGM = 1,
+	INVALID = -1
 
 }

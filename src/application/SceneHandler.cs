@@ -39,6 +39,8 @@ namespace application
 
         void Awake()
         {
+            // The sound lookup is cached in statics; a load may have replaced the tagged objects.
+            SoundContainer.unload();
             (Camera.main as Camera).SendMessage("sceneLoaded", SendMessageOptions.DontRequireReceiver);
 		}
 

@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace elsarex
 {
-public class MoveToSceneParent {
+public static class MoveToSceneParent {
         /// <summary>
         /// Needs ComponentInstances.Instance to exist; spawned objects go under the shared scene
         /// parent.
         /// </summary>
-        public static void moveToScene(GameObject go){
+        public static void moveToScene(this GameObject go){
             go.transform.parent = ComponentInstances.Instance.SceneParent;
         }
 }

@@ -232,6 +232,13 @@ namespace enemy
             GetComponent<Animator>().SetBool("death", true);
         }
 
+        /// <summary>
+        /// Called by the end of the death clip; the ant kinds spawn their remains and leave here.
+        /// </summary>
+        public virtual void aboutToDie()
+        {
+        }
+
         public void spawnDieParticle()
         {
             ParticleSystem explosion = Instantiate(dieGIP, this.transform.position, this.transform.localRotation) as ParticleSystem;

@@ -14,7 +14,7 @@ namespace enemy
 			base.Start ();
 		}
 
-		public void aboutToDie ()
+		public override void aboutToDie ()
 		{
 			// Order matters here: the death animation and ENEMY_KILLED happen before handleDeath.
 			MoveToSceneParent.moveToScene(Instantiate(deathAnimation, transform.position, transform.localRotation) as GameObject);

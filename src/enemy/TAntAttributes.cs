@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using elsarex;
 using syvefen;
-using alien;
 using GPInterface;
 
 namespace enemy

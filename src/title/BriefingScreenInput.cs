@@ -12,10 +12,6 @@ namespace title {
 		public GameObject engageButton;
 		public GameObject cancelButton;
 		public BriefingReferences br;
-		[Serializable]public class LVLPair{
-			public GameObject lvl;
-
-		};
 		public LVLPair[] levels;
 		public LVLPair[] adds;
 		

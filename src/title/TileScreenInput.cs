@@ -1,6 +1,5 @@
 using UnityEngine;
 using GPInterface;
-using alien;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using alien;
-using alien.title;
-using Levels;
+using static Levels;
 
 namespace title
 {

@@ -53,7 +53,7 @@ namespace tutorial{
 		public bool touchEnd(Vector3 touchPosition, int fingerID){
 			
 			if(pressed ){
-				GetComponentInParent<tutorial.TiltManager>().no();
+				GetComponentInParent<TiltManager>().no();
 				ComponentInstances.Instance.MDeviceInput.removeTouchReceiver(z);
 				pressed = false;
 				return true;
@@ -79,7 +79,7 @@ namespace tutorial{
 		
 		public bool mouseUp(Vector3 touchPosition){
 			if(pressed){
-				GetComponentInParent<tutorial.TiltManager>().no();
+				GetComponentInParent<TiltManager>().no();
 				ComponentInstances.Instance.MDeviceInput.removeTouchReceiver(z);
 				pressed = false;
 				return true;

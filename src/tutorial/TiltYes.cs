@@ -51,7 +51,7 @@ namespace tutorial{
 		public bool touchEnd(Vector3 touchPosition, int fingerID){
 			
 			if(pressed ){
-				GetComponentInParent<tutorial.TiltManager>().yes();
+				GetComponentInParent<TiltManager>().yes();
 				ComponentInstances.Instance.MDeviceInput.removeTouchReceiver(z);
 				return true;
 			}
@@ -76,7 +76,7 @@ namespace tutorial{
 		
 		public bool mouseUp(Vector3 touchPosition){
 			if(pressed){
-				GetComponentInParent<tutorial.TiltManager>().yes();
+				GetComponentInParent<TiltManager>().yes();
 				ComponentInstances.Instance.MDeviceInput.removeTouchReceiver(z);
 				return true;
 			}

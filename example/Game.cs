@@ -1,0 +1,133 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The host: registers the scenes, starts scene 0 and runs the typed commands.
+    /// </summary>
+    public static class Game
+    {
+        /// <summary>Resets the engine, registers every scene and builds scene 0.</summary>
+        public static void Start()
+        {
+            EngineHost.Reset();
+            Screen.SetResolution(1600, 900, false);
+            Scene("base", BaseScene.Build);
+            Scene("welcome", BaseScene.Welcome);
+            Scene("title", TitleScene.Build);
+            EngineHost.Boot();
+        }
+
+        private static void Scene(string name, Action build)
+        {
+            EngineHost.RegisterScene(name, () =>
+            {
+                Console.WriteLine("[scene " + name + "]");
+                build();
+            });
+        }
+
+        /// <summary>Runs one command line; false when the line is not understood.</summary>
+        public static bool Run(string line)
+        {
+            string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            switch (w[0])
+            {
+                case "click":
+                    Press(F(w[1]), F(w[2]));
+                    Release(F(w[1]), F(w[2]));
+                    return true;
+                case "press":
+                    Press(F(w[1]), F(w[2]));
+                    return true;
+                case "release":
+                    Release(F(w[1]), F(w[2]));
+                    return true;
+                case "key":
+                    Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[2] == "down");
+                    return true;
+                case "gyro":
+                    Input.gyro.attitude = new Quaternion(F(w[1]), F(w[2]), F(w[3]), F(w[4]));
+                    return true;
+                case "wait":
+                    EngineHost.Wait(F(w[1]));
+                    return true;
+                case "scene":
+                    Application.LoadLevelAdditive(w[1]);
+                    EngineHost.Step(EngineHost.FrameTime);
+                    return true;
+                case "show":
+                    Console.WriteLine(Show(string.Join(" ", w, 1, w.Length - 1)));
+                    return true;
+            }
+            Console.WriteLine("unknown command: " + line);
+            return false;
+        }
+
+        private static float F(string s)
+        {
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Mouse button 0 goes down at world point x,y for one frame.</summary>
+        public static void Press(float x, float y)
+        {
+            Input.SetMouse(ToScreen(x, y), true);
+            EngineHost.Step(EngineHost.FrameTime);
+        }
+
+        public static void Release(float x, float y)
+        {
+            Input.SetMouse(ToScreen(x, y), false);
+            EngineHost.Step(EngineHost.FrameTime);
+        }
+
+        private static Vector3 ToScreen(float x, float y)
+        {
+            Camera cam = Camera.main;
+            if (cam != null) return cam.WorldToScreenPoint(new Vector3(x, y, 0));
+            return new Vector3((x / 16f + 0.5f) * Screen.width, (y / 9f + 0.5f) * Screen.height, 0);
+        }
+
+        /// <summary>A scene object by name: active, position, sprite, animator state and the public fields.</summary>
+        public static string Show(string name)
+        {
+            GameObject g = EngineHost.FindByName(name);
+            if (g == null) return name + ": not found";
+            StringBuilder sb = new StringBuilder();
+            sb.Append(g.name).Append(" active=").Append(g.activeInHierarchy).Append(" pos=").Append(g.transform.position);
+            SpriteRenderer r = g.GetComponent<SpriteRenderer>();
+            if (r != null) sb.Append(" sprite=").Append(r.sprite == null ? "none" : r.sprite.name).Append(" alpha=").Append(r.color.a.ToString("F2", CultureInfo.InvariantCulture));
+            Animator a = g.GetComponent<Animator>();
+            if (a != null) sb.Append(" animator=").Append(a.stateName ?? "none").Append(a.enabled ? "" : " (disabled)");
+            foreach (Component c in g.GetComponents<Component>())
+            {
+                if (!(c is MonoBehaviour)) continue;
+                sb.Append("\n  ").Append(c.GetType().Name).Append(((Behaviour)c).enabled ? "" : " (disabled)").Append(':');
+                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    sb.Append(' ').Append(f.Name).Append('=').Append(Value(f.GetValue(c)));
+                }
+            }
+            return sb.ToString();
+        }
+
+        private static string Value(object v)
+        {
+            if (v == null) return "null";
+            if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
+            if (v is string s) return "\"" + s + "\"";
+            if (v is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);
+            if (v is ICollection list) return "[" + list.Count + "]";
+            if (v.GetType().IsClass && v.GetType().Namespace != null && v.GetType().Namespace.StartsWith("System")) return v.ToString();
+            if (v.GetType().IsClass) return v.GetType().Name;
+            return Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+    }
+}

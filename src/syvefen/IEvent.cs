@@ -1,0 +1,9 @@
+namespace syvefen
+{
+    /// <summary>
+    /// Marks every event that the dispatchers carry.
+    /// </summary>
+    public interface IEvent
+    {
+    }
+}
