@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using level;
 
 namespace Example
 {
@@ -20,6 +21,13 @@ namespace Example
             Scene("base", BaseScene.Build);
             Scene("welcome", BaseScene.Welcome);
             Scene("title", TitleScene.Build);
+            string[] levels = { LevelNames.level_1, LevelNames.level_2, LevelNames.level_3, LevelNames.level_4 };
+            for (int i = 0; i < levels.Length; i++)
+            {
+                int number = i + 1;
+                Scene(levels[i], () => LevelScene.Build(number, false));
+                Scene(levels[i] + "_c", () => LevelScene.Build(number, true));
+            }
             EngineHost.Boot();
         }
 
