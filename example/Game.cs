@@ -18,6 +18,7 @@ namespace Example
         {
             EngineHost.Reset();
             Screen.SetResolution(1600, 900, false);
+            Prefabs.Build();
             Scene("base", BaseScene.Build);
             Scene("welcome", BaseScene.Welcome);
             Scene("title", TitleScene.Build);
@@ -110,6 +111,7 @@ namespace Example
             if (g == null) return name + ": not found";
             StringBuilder sb = new StringBuilder();
             sb.Append(g.name).Append(" active=").Append(g.activeInHierarchy).Append(" pos=").Append(g.transform.position);
+            if (g.transform.localScale != Vector3.one) sb.Append(" scale=").Append(g.transform.localScale);
             SpriteRenderer r = g.GetComponent<SpriteRenderer>();
             if (r != null) sb.Append(" sprite=").Append(r.sprite == null ? "none" : r.sprite.name).Append(" alpha=").Append(r.color.a.ToString("F2", CultureInfo.InvariantCulture));
             Animator a = g.GetComponent<Animator>();

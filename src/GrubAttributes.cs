@@ -19,8 +19,7 @@ public class GrubAttributes : HitReceiver
 	}
 
 	/// <summary>
-	/// Every ion hit sends the grub into its HIT orbit. A minus beam is consumed by destroying the
-	/// beam object.
+	/// Every ion hit sends the grub into its HIT orbit.
 	/// </summary>
 	private void OnTriggerEnter2D (Collider2D col)
 	{
@@ -32,8 +31,6 @@ public class GrubAttributes : HitReceiver
 			break;
 		case "minusIon":
 			grubMove.gotHit();
-			
-			Destroy(col.gameObject);
 			break;
 		case "multiIon":
 			grubMove.gotHit();

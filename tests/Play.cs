@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Example;
+using syvefen;
 using UnityEngine;
 using Xunit;
 
@@ -36,5 +40,53 @@ namespace Tests
         {
             return UnityEngine.Camera.main.GetComponent<T>();
         }
+
+        /// <summary>Runs frames until the condition holds; false if seconds pass first.</summary>
+        public static bool Until(Func<bool> condition, float seconds)
+        {
+            for (float t = 0; t < seconds; t += EngineHost.FrameTime)
+            {
+                if (condition()) return true;
+                EngineHost.Step(EngineHost.FrameTime);
+            }
+            return condition();
+        }
+
+        /// <summary>A new object that writes down the enemy, weapon and game-state events it is sent.</summary>
+        public static EventLog Listen()
+        {
+            EventDispatcher d = Camera<EventDispatcher>();
+            EventLog log = new GameObject("EventLog").AddComponent<EventLog>();
+            d.getENEMY_Dispatcher().subscribeAll(log);
+            d.getENEMY_Dispatcher().subscribeSpawned(log);
+            d.getWEAPON_Dispatcher().subscribeAll(log);
+            d.getGAMESTATE_Dispatcher().subscribeAll(log.gameObject);
+            return log;
+        }
+    }
+
+    public class EventLog : MonoBehaviour
+    {
+        public readonly List<(float time, object e)> events = new List<(float, object)>();
+
+        public List<T> Of<T>()
+        {
+            return events.Select(x => x.e).OfType<T>().ToList();
+        }
+
+        void Add(object e) { events.Add((Time.time, e)); }
+        void onSpawned(ENEMY_SPAWNED e) { Add(e); }
+        void onHit(ENEMY_HIT e) { Add(e); }
+        void onOverCharged(ENEMY_OVERCHARGED e) { Add(e); }
+        void onUnderCharged(ENEMY_UNDERCHARGED e) { Add(e); }
+        void onWillDie(ENEMY_WILLDIE e) { Add(e); }
+        void onKilled(ENEMY_KILLED e) { Add(e); }
+        void onEnemyDestroyed(ENEMY_DESTROYED e) { Add(e); }
+        void onLastOne(ENEMY_LASTONE e) { Add(e); }
+        void onShot(WEAPON_SHOT e) { Add(e); }
+        void onWon(GAME_WON e) { Add(e); }
+        void onLost(GAME_LOST e) { Add(e); }
+        void onPaused(GAME_PAUSED e) { Add(e); }
+        void onTrans(GAME_TRANS e) { Add(e); }
     }
 }

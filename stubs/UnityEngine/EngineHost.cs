@@ -21,7 +21,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float due;
+            public double due;
         }
 
         private sealed class DestroyEntry
@@ -194,9 +194,9 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) return;
                 Awaken(c);
             }
-            foreach (Transform child in g.transform.children.ToArray())
+            foreach (Transform child in g.tr.children.ToArray())
             {
-                if (child.gameObject.activeInHierarchy) ActivateTree(child.gameObject);
+                if (child.go.activeInHierarchy) ActivateTree(child.go);
             }
         }
 
@@ -211,9 +211,9 @@ namespace UnityEngine
                 }
                 if (c is MonoBehaviour mb) StopCoroutines(mb);
             }
-            foreach (Transform child in g.transform.children.ToArray())
+            foreach (Transform child in g.tr.children.ToArray())
             {
-                if (child.gameObject.activeSelf) DeactivateTree(child.gameObject);
+                if (child.go.activeSelf) DeactivateTree(child.go);
             }
         }
 
@@ -291,7 +291,7 @@ namespace UnityEngine
                 pendingLoads.Clear();
                 foreach (GameObject g in objects.ToArray())
                 {
-                    if (g.transform.parent == null) DestroyNow(g);
+                    if (g.tr.parent == null) DestroyNow(g);
                 }
                 invokes.Clear();
                 coroutines.Clear();
@@ -383,7 +383,7 @@ namespace UnityEngine
                     t.destroyed = true;
                     objects.Remove(t);
                 }
-                g.transform.DetachFromParent();
+                g.tr.DetachFromParent();
             }
             else if (target is Component c)
             {
@@ -410,7 +410,7 @@ namespace UnityEngine
         private static void CollectTree(GameObject g, List<GameObject> tree)
         {
             tree.Add(g);
-            foreach (Transform child in g.transform.children) CollectTree(child.gameObject, tree);
+            foreach (Transform child in g.tr.children) CollectTree(child.go, tree);
         }
 
         private static void Forget(Component c)
@@ -541,7 +541,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
         {
-            invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.time + delay });
+            invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.elapsed + delay });
         }
 
         internal static void CancelInvokes(MonoBehaviour mb, string method)
@@ -556,7 +556,7 @@ namespace UnityEngine
 
         private static void RunInvokes()
         {
-            List<InvokeEntry> due = invokes.FindAll(i => i.due <= Time.time);
+            List<InvokeEntry> due = invokes.FindAll(i => i.due <= Time.elapsed);
             due.Sort((a, b) => a.due.CompareTo(b.due));
             foreach (InvokeEntry i in due)
             {

@@ -25,7 +25,16 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
 
-        public Transform transform { get { return _transform; } }
+        public Transform transform
+        {
+            get
+            {
+                if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+                return _transform;
+            }
+        }
+
+        internal Transform tr { get { return _transform; } }
 
         public GameObject gameObject { get { return this; } }
 
@@ -37,7 +46,7 @@ namespace UnityEngine
             {
                 if (!_activeSelf || destroyed) return false;
                 Transform p = _transform.parent;
-                return p == null || p.gameObject.activeInHierarchy;
+                return p == null || p.go.activeInHierarchy;
             }
         }
 

@@ -21,10 +21,15 @@ namespace UnityEngine
         private string _name = "";
         internal bool destroyed;
 
+        /// <summary>A component's name is its GameObject's.</summary>
         public string name
         {
-            get { return _name; }
-            set { _name = value; }
+            get { return this is Component c && c.go != null ? c.go.name : _name; }
+            set
+            {
+                if (this is Component c && c.go != null) c.go.name = value;
+                else _name = value;
+            }
         }
 
         public static Object Instantiate(Object original)

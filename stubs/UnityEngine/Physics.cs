@@ -10,6 +10,13 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
+        /// <summary>A collider joins the physics on the frame after it was enabled, once Start has run.</summary>
+        internal int readyFrame;
+
+        internal override void EngineEnable()
+        {
+            readyFrame = Time.frameCount;
+        }
 
         public virtual Bounds bounds
         {
@@ -83,7 +90,7 @@ namespace UnityEngine
         internal static void Simulate()
         {
             List<Collider2D> live = new List<Collider2D>();
-            EngineHost.ForEachComponent<Collider2D>(c => c.enabled && c.awoken, c => live.Add(c));
+            EngineHost.ForEachComponent<Collider2D>(c => c.enableCalled && c.readyFrame < Time.frameCount, c => live.Add(c));
             HashSet<(Collider2D, Collider2D)> now = NewSet();
             for (int i = 0; i < live.Count; i++)
             {

@@ -6,7 +6,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; private set; }
+        public static float time { get { return (float)elapsed; } }
+        /// <summary>The clock behind time, kept in double as the player keeps it, so frames add up to whole seconds.</summary>
+        internal static double elapsed { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -17,12 +19,12 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
-            time += deltaTime;
+            elapsed += deltaTime;
         }
 
         internal static void Reset()
         {
-            time = 0;
+            elapsed = 0;
             deltaTime = 0;
             unscaledDeltaTime = 0;
             timeScale = 1f;
