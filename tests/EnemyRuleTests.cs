@@ -30,10 +30,10 @@ namespace Tests
             Assert.Equal(3, Assert.Single(late.frames).frame);
         }
 
-        private static T Spawn<T>(GameObject prefab) where T : Component
+        private static T Spawn<T>(System.Func<GameObject> prefab) where T : Component
         {
             Play.Start();
-            GameObject g = (GameObject)Object.Instantiate(prefab, new Vector3(3, 0, -1), new Quaternion());
+            GameObject g = (GameObject)Object.Instantiate(prefab(), new Vector3(3, 0, -1), new Quaternion());
             Play.Run("wait 0.1");
             return g.GetComponent<T>();
         }
@@ -41,7 +41,7 @@ namespace Tests
         [Fact]
         public void RedAntsLoseChargeToPlusAndAreResetByMinus()
         {
-            GAntAttributes ant = Spawn<GAntAttributes>(Example.Prefabs.Ant);
+            GAntAttributes ant = Spawn<GAntAttributes>(() => Example.Prefabs.Ant);
             EventLog log = Play.Listen();
             ant.addLife();
             Assert.Equal(2, ant.charge);
@@ -60,7 +60,7 @@ namespace Tests
         [Fact]
         public void BlueAntsLoseChargeToMinusAndAreResetByPlus()
         {
-            GAntAttributes ant = Spawn<GAntAttributes>(Example.Prefabs.NegAnt);
+            GAntAttributes ant = Spawn<GAntAttributes>(() => Example.Prefabs.NegAnt);
             EventLog log = Play.Listen();
             ant.subLife();
             Assert.Equal(2, ant.charge);
@@ -78,7 +78,7 @@ namespace Tests
         [Fact]
         public void BeetlesCountUpDownDoubleAndHalveAndLeaveOnceChanged()
         {
-            BeetleAttributes beetle = Spawn<BeetleAttributes>(Example.Prefabs.Beetle);
+            BeetleAttributes beetle = Spawn<BeetleAttributes>(() => Example.Prefabs.Beetle);
             EventLog log = Play.Listen();
             beetle.multiLife(2);
             Assert.Equal(2, beetle.charge);
