@@ -30,6 +30,7 @@ namespace Example
             GameObject train = Train(root, level == 4 && !challenge, out emitter);
             Add<MobileDeviceInput>(Obj("Input", root), i => i.player = train);
             Weapons(root, train, emitter);
+            Combo.Build(root, train);
             GameObject wall = Wall(root);
             GameObject track = Obj("Track", root, -5.5f, 0, "track");
             Add<BoxCollider2D>(track, c =>
@@ -79,7 +80,7 @@ namespace Example
         }
 
         /// <summary>The train on its rail at x = -6.5, between the lanes y = 2 and y = -2.</summary>
-        private static GameObject Train(GameObject root, bool gyro, out Transform emitter)
+        internal static GameObject Train(GameObject root, bool gyro, out Transform emitter)
         {
             GameObject train = Obj("Train", root, -6.5f, 0, "Player");
             Sprite(train, "train", 1, 1);
@@ -113,7 +114,7 @@ namespace Example
         }
 
         /// <summary>The two fire buttons, the cannon and beam under the train, and the beam itself.</summary>
-        private static void Weapons(GameObject root, GameObject train, Transform emitter)
+        internal static void Weapons(GameObject root, GameObject train, Transform emitter)
         {
             WeaponButton cannonButton = Button(root, "CannonButton", 7);
             WeaponButton beamButton = Button(root, "BeamButton", -7);
@@ -188,7 +189,7 @@ namespace Example
             });
         }
 
-        private static WeaponButton Button(GameObject root, string name, float x)
+        internal static WeaponButton Button(GameObject root, string name, float x)
         {
             GameObject g = Obj(name, root, x, -3.5f);
             Sprite(g, name, 1.5f, 1.5f);
@@ -196,7 +197,7 @@ namespace Example
         }
 
         /// <summary>The wall the ants attack; it holds the lives.</summary>
-        private static GameObject Wall(GameObject root)
+        internal static GameObject Wall(GameObject root)
         {
             GameObject wall = Obj("Wall", root, -7.5f, 0, "wall");
             Sprite(wall, "wall", 0.5f, 6);
@@ -226,7 +227,7 @@ namespace Example
         }
 
         /// <summary>The enemy counter: two digits, lowest first.</summary>
-        private static HudNumber Hud(GameObject root)
+        internal static HudNumber Hud(GameObject root)
         {
             GameObject hud = Obj("HudNumber", root, 0, 4);
             Sprite[] numbers = Arts("digit", 10, 0.3f, 0.5f);
@@ -245,7 +246,7 @@ namespace Example
         }
 
         /// <summary>The lane indicators at the right edge, lane 0 at the top.</summary>
-        private static void Tracker(GameObject root)
+        internal static void Tracker(GameObject root)
         {
             GameObject tracker = Obj("EnemyTracker", root);
             GameObject[] lanes = new GameObject[5];

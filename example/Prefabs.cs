@@ -37,6 +37,7 @@ namespace Example
                 Beetle = MakeBeetle("P_Beetle", EnemyType.BEETLE, false);
                 NegBeetle = MakeBeetle("P_NegBeetle", EnemyType.BEETLENEG, true);
                 Grub = MakeGrub();
+                Combo.BuildPrefabs();
                 return Ion;
             });
             Resources.Register(AntPath, Ant);
