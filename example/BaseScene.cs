@@ -114,7 +114,8 @@ namespace Example
                             overdrive = 2,
                             pitch = 1,
                             lengthInSec = 0.3f,
-                            envelope = new EnvelopeValues { attackInMS = 5, decayInMS = 20, sustainLvl = 0.8f, releaseInMS = 50 },
+                            // Attack and decay each last longer than one 1/60 s audio buffer, so every phase can be seen.
+                            envelope = new EnvelopeValues { attackInMS = 20, decayInMS = 100, sustainLvl = 0.8f, releaseInMS = 100 },
                             duckingPriority = DuckPriority[category.Key],
                         });
                     }

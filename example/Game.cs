@@ -116,6 +116,8 @@ namespace Example
             if (r != null) sb.Append(" sprite=").Append(r.sprite == null ? "none" : r.sprite.name).Append(" alpha=").Append(r.color.a.ToString("F2", CultureInfo.InvariantCulture));
             Animator a = g.GetComponent<Animator>();
             if (a != null) sb.Append(" animator=").Append(a.stateName ?? "none").Append(a.enabled ? "" : " (disabled)");
+            AudioSource audio = g.GetComponent<AudioSource>();
+            if (audio != null) sb.Append(" clip=").Append(audio.clip == null ? "none" : audio.clip.name).Append(" volume=").Append(audio.volume.ToString("F2", CultureInfo.InvariantCulture)).Append(audio.isPlaying ? " playing" : " stopped");
             foreach (Component c in g.GetComponents<Component>())
             {
                 if (!(c is MonoBehaviour)) continue;

@@ -19,7 +19,7 @@ public class Ducker : MonoBehaviour {
     /// <summary>
     /// Only the first channel of each frame is scaled.
     /// </summary>
-    void OnAudiofilterRead(float[] data, int channels) {
+    void OnAudioFilterRead(float[] data, int channels) {
         for (int i = 0; i < data.Length; i++) {
             if (i % channels == 0) {
                 data[i] *= doDucking(sampleCount);
