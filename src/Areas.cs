@@ -51,7 +51,7 @@ public class Areas : MonoBehaviour {
 		return areas [area].levels.playAble;		
 	}
 	public void setCurrentLvl(int lvl){
-		areas [currentSelect].levels.current = lvl;		
+		areas [currentSelect].levels.setCurrent(lvl);
 	}
 	
 	public bool willBeUnlockedLVL(){

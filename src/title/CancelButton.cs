@@ -43,6 +43,7 @@ namespace title
         {
             // -1 marks no area as selected; SelectAreas checks for it on startup.
             Camera.main.GetComponent<Areas>().currentSelect = -1;
+            selectedScene.buttonTimer = 0;
 
             darkScreen.GetComponentInChildren<FadeInUnScaled>().fadeOut();
             selector.SetActive(false);

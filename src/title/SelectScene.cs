@@ -83,6 +83,7 @@ namespace title
                 if (buttonTimer <= 0)
                 {
                     buttonTimer = 0;
+                    renderYes.inMove = true;
                     renderYes.setDirection(MoveIn.Direction.UP);
 
                 }
@@ -122,20 +123,6 @@ namespace title
 
             Debug.Log(Camera.main.GetComponent<Areas>().getCurrentArea().levels.current);
 
-            Levels.Level lvl = Camera.main.GetComponent<Areas>().getCurrentArea().levels.getCurrent();
-            // selected 0 opens the normal level and 1 the sub-sub variant.
-            switch (lvl.selected)
-            {
-
-                case 0:
-                    subScene[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].lvl.GetComponent<SelectSubScene>().onSceneTaped();
-
-                    break;
-                case 1:
-                    subsubScenes[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].onSceneTaped();
-
-                    break;
-            }
             for (int i = 0; i < subScene.Length; i++)
             {
 
@@ -157,6 +144,20 @@ namespace title
                 selectSubScene.checkChallenging();
                 
 
+            }
+            Levels.Level lvl = Camera.main.GetComponent<Areas>().getCurrentArea().levels.getCurrent();
+            // selected 0 opens the normal level and 1 the sub-sub variant.
+            switch (lvl.selected)
+            {
+
+                case 0:
+                    subScene[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].lvl.GetComponent<SelectSubScene>().onSceneTaped();
+
+                    break;
+                case 1:
+                    subsubScenes[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].onSceneTaped();
+
+                    break;
             }
         }
 
