@@ -25,6 +25,7 @@ namespace Example
                 h.nextLVL = challenge || level == 4 ? "" : "level_" + (level + 1);
             });
             Add<ParentOfScene>(root);
+            Music.Starter(root, "level");
 
             Transform emitter;
             GameObject train = Train(root, level == 4 && !challenge, out emitter);
@@ -41,6 +42,7 @@ namespace Example
             Add<LevelManager>(Obj("LevelManager", root));
             HudNumber hud = Hud(root);
             Tracker(root);
+            Menus(root, level, challenge);
 
             GameObject spawner = Obj("Spawner", root);
             if (challenge)
@@ -224,6 +226,55 @@ namespace Example
                 m.speed = 4;
             });
             return wall;
+        }
+
+        /// <summary>
+        /// The pause button and menu, the dim background they share with the end screens, and the
+        /// timer that brings the victory or lost screen. Every touch receiver has its own zOrder.
+        /// </summary>
+        internal static void Menus(GameObject root, int level, bool challenge)
+        {
+            GameObject pause = Obj("PauseBtn", root, 7.3f, 4);
+            Sprite(pause, "pause", 0.8f, 0.8f);
+            Add<PauseButton>(pause, p => p.zOrder = 0.9f);
+
+            GameObject background = Obj("Background", root, active: false);
+            Sprite(background, "dim", 16, 9, 0);
+            Add<SimpleFade>(background, f => f.speed = 2);
+            Add<BackGroundTouch>(background, b => b.zOrder = 1);
+
+            GameObject menu = Obj("PauseMenu", root, active: false);
+            Add<GameStateChanged>(menu);
+            MenuButton(menu, "Resume", 0, 1, GameStateButton.Action.RESUME, 0.11f);
+            MenuButton(menu, "Retry", 0, 0, GameStateButton.Action.RETRY, 0.12f);
+            MenuButton(menu, "Map", 0, -1, GameStateButton.Action.MAP, 0.13f);
+            Add<GameState>(Obj("GameState", root), g =>
+            {
+                g.pause = menu;
+                g.backGround = background;
+            });
+
+            Add<StopTimer>(Obj("StopTimer", root), t =>
+            {
+                t.tranTime = 1;
+                t.victoryScreenName = Art((challenge ? "challenge_" : "level_") + level, 4, 1);
+                t.victoryScreen = Prefabs.VictoryScreen;
+                t.lostScreen = Prefabs.LostScreen;
+                t.background = background;
+                t.lastInArea = level == 4;
+            });
+            if (level == 4 && !challenge) Add<LastLVLOfArea0>(Obj("LastLevel", root));
+        }
+
+        internal static GameStateButton MenuButton(GameObject parent, string name, float x, float y, GameStateButton.Action action, float zOrder)
+        {
+            GameObject g = Obj(name, parent, x, y);
+            Sprite(g, name.ToLowerInvariant(), 2, 0.8f);
+            return Add<GameStateButton>(g, b =>
+            {
+                b.typeAction = action;
+                b.zOrder = zOrder;
+            });
         }
 
         /// <summary>The enemy counter: two digits, lowest first.</summary>

@@ -20,6 +20,7 @@ namespace Example
 
         public static GameObject Ion, Casing, BeamCore;
         public static GameObject Ant, NegAnt, Beetle, NegBeetle, Grub;
+        public static GameObject VictoryScreen, LostScreen;
 
         public static void Build()
         {
@@ -38,6 +39,8 @@ namespace Example
                 NegBeetle = MakeBeetle("P_NegBeetle", EnemyType.BEETLENEG, true);
                 Grub = MakeGrub();
                 Combo.BuildPrefabs();
+                VictoryScreen = MakeVictoryScreen();
+                LostScreen = MakeLostScreen();
                 return Ion;
             });
             Resources.Register(AntPath, Ant);
@@ -258,6 +261,37 @@ namespace Example
             });
             Add<EnemyManager>(g, m => m.enemyType = type);
             Add<ChainTarget>(g);
+            return g;
+        }
+
+        /// <summary>The level's name, the unlock hints, and MAP, NEXT and RETRY.</summary>
+        private static GameObject MakeVictoryScreen()
+        {
+            GameObject g = Obj("P_VictoryScreen");
+            Add<GameStateChanged>(g);
+            GameObject lvlName = Obj("LvlName", g, 0, 2.5f);
+            GameObject unlockedNext = Obj("UnlockedNext", g, 3, 1);
+            GameObject unlockedMap = Obj("UnlockedMap", g, -3, 1);
+            LevelScene.MenuButton(g, "MapBtn", -3, -2, GameStateButton.Action.MAPVICTORY, 0.21f);
+            GameStateButton next = LevelScene.MenuButton(g, "NextBtn", 3, -2, GameStateButton.Action.NEXT, 0.22f);
+            LevelScene.MenuButton(g, "RetryBtn", 0, -2, GameStateButton.Action.RETRY, 0.23f);
+            Add<VictoryScreen>(g, v =>
+            {
+                v.lvlName = Add<SpriteRenderer>(lvlName);
+                v.next = next.gameObject;
+                v.unlockedNext = Add<SpriteRenderer>(unlockedNext);
+                v.unlockedMap = Add<SpriteRenderer>(unlockedMap);
+                v.unlockStates = new[] { Art("next_unlocked", 2, 1), Art("challenge_unlocked", 2, 1), Art("area_unlocked", 2, 1) };
+            });
+            return g;
+        }
+
+        private static GameObject MakeLostScreen()
+        {
+            GameObject g = Obj("P_LostScreen");
+            Add<GameStateChanged>(g);
+            LevelScene.MenuButton(g, "RetryBtn", -2, -2, GameStateButton.Action.RETRY, 0.31f);
+            LevelScene.MenuButton(g, "MapBtn", 2, -2, GameStateButton.Action.MAP, 0.32f);
             return g;
         }
 

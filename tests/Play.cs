@@ -24,6 +24,26 @@ namespace Tests
             foreach (string line in lines) Assert.True(Game.Run(line), line);
         }
 
+        /// <summary>A world point as the commands write it.</summary>
+        public static string At(Vector2 p)
+        {
+            return FormattableString.Invariant($"{p.x} {p.y}");
+        }
+
+        /// <summary>From scene 0 through the welcome click into the title, its tiles set up.</summary>
+        public static void IntoTitle()
+        {
+            Run("wait 2", "click 0 0", "wait 2");
+            Assert.True(Find("TitleRoot") != null);
+        }
+
+        /// <summary>On the title: opens the area, picks level tile j and engages it.</summary>
+        public static void Engage(int j)
+        {
+            Run("click " + At(TitleScene.Area), "wait 0.6", "click " + At(TitleScene.Level(j)), "wait 2",
+                "click " + At(TitleScene.EngageIn), "wait 1.2");
+        }
+
         public static GameObject Find(string name)
         {
             return EngineHost.FindByName(name);

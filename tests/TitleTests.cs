@@ -8,18 +8,6 @@ namespace Tests
 {
     public class TitleTests
     {
-        /// <summary>From scene 0 through the welcome click into the title, its tiles set up.</summary>
-        private static void IntoTitle()
-        {
-            Play.Run("wait 2", "click 0 0", "wait 2");
-            Assert.True(Play.Find("TitleRoot") != null);
-        }
-
-        private static string At(Vector2 p)
-        {
-            return FormattableString.Invariant($"{p.x} {p.y}");
-        }
-
         private static void AssertSelectorAt(Vector2 p)
         {
             Assert.True(Play.Find("Selector").activeSelf);
@@ -32,35 +20,35 @@ namespace Tests
             Play.Start();
             Areas areas = Play.Camera<Areas>();
             areas.areas[0].levels.playAble = 1;
-            IntoTitle();
+            Play.IntoTitle();
 
-            Play.Run("click " + At(TitleScene.Outside));
+            Play.Run("click " + Play.At(TitleScene.Outside));
             Assert.False(Play.Find("DarkScreen").activeSelf);
             Assert.False(Play.Find("Selector").activeSelf);
 
-            Play.Run("click " + At(TitleScene.Area), "wait 0.6");
+            Play.Run("click " + Play.At(TitleScene.Area), "wait 0.6");
             Assert.True(Play.Find("DarkScreen").activeSelf);
             Assert.True(Play.Find("Level1").activeSelf && Play.Find("Level2").activeSelf);
             Assert.False(Play.Find("Level3").activeSelf || Play.Find("Level4").activeSelf);
             Assert.True(Play.Find("Level3Locked").activeSelf && Play.Find("Level4Locked").activeSelf);
             AssertSelectorAt(TitleScene.Level(0));
 
-            Play.Run("click " + At(TitleScene.Level(2)));
+            Play.Run("click " + Play.At(TitleScene.Level(2)));
             AssertSelectorAt(TitleScene.Level(0));
             Assert.True(Play.Find("DarkScreen").activeSelf);
 
-            Play.Run("click " + At(TitleScene.Level(1)));
+            Play.Run("click " + Play.At(TitleScene.Level(1)));
             AssertSelectorAt(TitleScene.Level(1));
 
             // Cancelled before the engage button has risen.
-            Play.Run("click " + At(TitleScene.Outside), "wait 0.6");
+            Play.Run("click " + Play.At(TitleScene.Outside), "wait 0.6");
             Assert.Equal(-1, areas.currentSelect);
             Assert.False(Play.Find("DarkScreen").activeSelf);
 
             // Reopened at level 2, then level 1 is picked and engaged.
-            Play.Run("click " + At(TitleScene.Area), "wait 0.6");
+            Play.Run("click " + Play.At(TitleScene.Area), "wait 0.6");
             AssertSelectorAt(TitleScene.Level(1));
-            Play.Run("click " + At(TitleScene.Level(0)), "wait 2", "click " + At(TitleScene.EngageIn), "wait 1.2");
+            Play.Run("click " + Play.At(TitleScene.Level(0)), "wait 2", "click " + Play.At(TitleScene.EngageIn), "wait 1.2");
             Assert.Null(Play.Find("TitleRoot"));
             Assert.True(Play.Find("LevelRoot") != null);
             Assert.Equal("level_1", areas.currentScene);
@@ -71,19 +59,19 @@ namespace Tests
         public void MuteTogglesTheVolumeAndQuitEndsTheProgram()
         {
             Play.Start();
-            IntoTitle();
+            Play.IntoTitle();
             QuitMuteButtons buttons = Play.Find<QuitMuteButtons>("QuitMute");
             SpriteRenderer sprite = Play.Find<SpriteRenderer>("QuitMute");
 
-            Play.Run("click " + At(TitleScene.Mute));
+            Play.Run("click " + Play.At(TitleScene.Mute));
             Assert.Equal(0, AudioListener.volume);
             Assert.Same(buttons.buttonSprites[1], sprite.sprite);
-            Play.Run("click " + At(TitleScene.Mute));
+            Play.Run("click " + Play.At(TitleScene.Mute));
             Assert.Equal(1, AudioListener.volume);
             Assert.Same(buttons.buttonSprites[0], sprite.sprite);
             Assert.False(EngineHost.QuitRequested);
 
-            Play.Run("click " + At(TitleScene.Quit));
+            Play.Run("click " + Play.At(TitleScene.Quit));
             Assert.True(EngineHost.QuitRequested);
         }
 
@@ -91,9 +79,9 @@ namespace Tests
         public void SecretHeldThreeSecondsUnlocksEveryLevelAndChallenge()
         {
             Play.Start();
-            IntoTitle();
+            Play.IntoTitle();
             Levels levels = Play.Camera<Areas>().areas[0].levels;
-            string secret = At(TitleScene.Secret1);
+            string secret = Play.At(TitleScene.Secret1);
 
             Play.Run("press " + secret, "wait 1", "release " + secret, "wait 3");
             Assert.Equal(0, levels.playAble);
