@@ -14,9 +14,8 @@ public class DroneGrabber : MonoBehaviour {
 	public enum HelperType {MORTAR, CHAIN}
 	// Use this for initialization
 	void Start () {
-		// Start uses the inspector type and always clears firstHelper; call setType later to set
-		// it.
-		setType (type, false);
+		// Keeps the type and firstHelper the spawner set on the clone before Start.
+		setType (type, firstHelper);
 	}
 	public void setType (HelperType type, bool firstHelper) {
 		this.type = type;
