@@ -52,6 +52,16 @@ namespace Example
             });
         }
 
+        /// <summary>A trigger collider of w × h.</summary>
+        public static BoxCollider2D Trigger(GameObject g, float w, float h)
+        {
+            return Add<BoxCollider2D>(g, c =>
+            {
+                c.size = new Vector2(w, h);
+                c.isTrigger = true;
+            });
+        }
+
         public static Animator Animator(GameObject g, AnimationTable table = null, bool enabled = true)
         {
             return Add<Animator>(g, a =>

@@ -223,11 +223,7 @@ namespace Example
         {
             GameObject g = Obj("P_Signal", tag: "drone_sig");
             Sprite(g, "drone_signal", 0.6f, 0.3f);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(0.6f, 0.3f);
-                c.isTrigger = true;
-            });
+            Trigger(g, 0.6f, 0.3f);
             Animator(g, new AnimationTable()
                 .State("fly", 0.5f, "fly")
                 .State("impact", 0.3f, "fly")
@@ -241,11 +237,7 @@ namespace Example
         {
             GameObject g = Obj("P_Shell", tag: "multiIon");
             Sprite(g, "mortar_shell", 2, 2);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(2, 2);
-                c.isTrigger = true;
-            });
+            Trigger(g, 2, 2);
             Add<IonChainAttributes>(g, a => a.lifeTime = 0.5f);
             return g;
         }
@@ -257,11 +249,7 @@ namespace Example
         {
             GameObject g = Obj(name);
             Sprite(g, art, 1, 1, 0);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(1, 1);
-                c.isTrigger = true;
-            });
+            Trigger(g, 1, 1);
             Add<HelperSpawn>(g, s =>
             {
                 s.spawnTime = 0.5f;

@@ -34,11 +34,7 @@ namespace Example
             Combo.Build(root, train);
             GameObject wall = Wall(root);
             GameObject track = Obj("Track", root, -5.5f, 0, "track");
-            Add<BoxCollider2D>(track, c =>
-            {
-                c.size = new Vector2(0.5f, 6);
-                c.isTrigger = true;
-            });
+            Trigger(track, 0.5f, 6);
             Add<LevelManager>(Obj("LevelManager", root));
             HudNumber hud = Hud(root);
             Tracker(root);

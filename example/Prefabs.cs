@@ -73,11 +73,7 @@ namespace Example
         {
             GameObject g = Obj("P_Ion", tag: "plusIon");
             Sprite(g, "ion", 0.4f, 0.2f);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(0.4f, 0.2f);
-                c.isTrigger = true;
-            });
+            Trigger(g, 0.4f, 0.2f);
             Animator(g, new AnimationTable()
                 .State("fly", 1, "fly")
                 .State("hit", 0.2f)
@@ -118,11 +114,7 @@ namespace Example
 
             GameObject g = Obj(name);
             Sprite(g, negative ? "negant" : "ant", 1, 0.8f);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(1, 0.8f);
-                c.isTrigger = true;
-            });
+            Trigger(g, 1, 0.8f);
             Animator(g, new AnimationTable()
                 .State("walk", 1, "walk")
                 .State("death", 0.6f)
@@ -181,11 +173,7 @@ namespace Example
 
             GameObject head = Obj("P_BeetleHead");
             Sprite(head, "beetle_head", 0.5f, 0.5f);
-            Add<BoxCollider2D>(head, c =>
-            {
-                c.size = new Vector2(0.5f, 0.5f);
-                c.isTrigger = true;
-            });
+            Trigger(head, 0.5f, 0.5f);
             Animator(head, new AnimationTable().State("stuck", 2).Event("stuck", 2, "delteMe"));
             Add<DeleteAnimationObject>(head);
             Add<BeetHead>(head, h => h.explosion = explosion);
@@ -218,11 +206,7 @@ namespace Example
 
             GameObject g = Obj(name);
             Sprite(g, negative ? "negbeetle" : "beetle", 1.2f, 1);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(1.2f, 1);
-                c.isTrigger = true;
-            });
+            Trigger(g, 1.2f, 1);
             Animator(g, new AnimationTable { layer = "Base" }
                 .State("walk", 1, "walk")
                 .State("dying", 0.4f, "death")
@@ -300,11 +284,7 @@ namespace Example
         {
             GameObject g = Obj("P_Grub");
             Sprite(g, "grub", 0.5f, 0.5f);
-            Add<BoxCollider2D>(g, c =>
-            {
-                c.size = new Vector2(0.5f, 0.5f);
-                c.isTrigger = true;
-            });
+            Trigger(g, 0.5f, 0.5f);
             Animator(g);
             GrubMove move = Add<GrubMove>(g, m =>
             {
