@@ -22,6 +22,12 @@ namespace Example
             Scene("base", BaseScene.Build);
             Scene("welcome", BaseScene.Welcome);
             Scene("title", TitleScene.Build);
+            string[] tutorials = { LevelNames.tut01, LevelNames.tut02, LevelNames.tut03, LevelNames.tut04 };
+            for (int i = 0; i < tutorials.Length; i++)
+            {
+                int number = i + 1;
+                Scene(tutorials[i], () => TutorialScene.Build(number));
+            }
             string[] levels = { LevelNames.level_1, LevelNames.level_2, LevelNames.level_3, LevelNames.level_4 };
             for (int i = 0; i < levels.Length; i++)
             {

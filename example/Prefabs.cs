@@ -39,6 +39,7 @@ namespace Example
                 NegBeetle = MakeBeetle("P_NegBeetle", EnemyType.BEETLENEG, true);
                 Grub = MakeGrub();
                 Combo.BuildPrefabs();
+                TutorialScene.BuildPrefabs();
                 VictoryScreen = MakeVictoryScreen();
                 LostScreen = MakeLostScreen();
                 return Ion;
