@@ -74,8 +74,7 @@ namespace Example
                     EngineHost.Wait(F(w[1]));
                     return true;
                 case "scene":
-                    Application.LoadLevelAdditive(w[1]);
-                    EngineHost.Step(EngineHost.FrameTime);
+                    TryScene(w[1]);
                     return true;
                 case "show":
                     Console.WriteLine(Show(string.Join(" ", w, 1, w.Length - 1)));
@@ -83,6 +82,23 @@ namespace Example
             }
             Console.WriteLine("unknown command: " + line);
             return false;
+        }
+
+        /// <summary>
+        /// Loads a scene additively to try one screen directly. The scene now on screen goes first,
+        /// as a transition would take it: dispatcher cleared, root destroyed.
+        /// </summary>
+        private static void TryScene(string name)
+        {
+            Transform current = elsarex.ComponentInstances.Instance.SceneParent;
+            if (current != null)
+            {
+                UnityEngine.Object.Destroy(current.gameObject);
+                EngineHost.Step(EngineHost.FrameTime);
+                Camera.main.GetComponent<syvefen.EventDispatcher>().clear();
+            }
+            Application.LoadLevelAdditive(name);
+            EngineHost.Step(EngineHost.FrameTime);
         }
 
         private static float F(string s)

@@ -230,6 +230,22 @@ namespace Example
         /// </summary>
         internal static void Menus(GameObject root, int level, bool challenge)
         {
+            GameObject background = Pause(root);
+            Add<StopTimer>(Obj("StopTimer", root), t =>
+            {
+                t.tranTime = 1;
+                t.victoryScreenName = Art((challenge ? "challenge_" : "level_") + level, 4, 1);
+                t.victoryScreen = Prefabs.VictoryScreen;
+                t.lostScreen = Prefabs.LostScreen;
+                t.background = background;
+                t.lastInArea = level == 4;
+            });
+            if (level == 4 && !challenge) Add<LastLVLOfArea0>(Obj("LastLevel", root));
+        }
+
+        /// <summary>The pause button and menu, and the dim background they share with the end screens.</summary>
+        internal static GameObject Pause(GameObject root)
+        {
             GameObject pause = Obj("PauseBtn", root, 7.3f, 4);
             Sprite(pause, "pause", 0.8f, 0.8f);
             Add<PauseButton>(pause, p => p.zOrder = 0.9f);
@@ -249,17 +265,7 @@ namespace Example
                 g.pause = menu;
                 g.backGround = background;
             });
-
-            Add<StopTimer>(Obj("StopTimer", root), t =>
-            {
-                t.tranTime = 1;
-                t.victoryScreenName = Art((challenge ? "challenge_" : "level_") + level, 4, 1);
-                t.victoryScreen = Prefabs.VictoryScreen;
-                t.lostScreen = Prefabs.LostScreen;
-                t.background = background;
-                t.lastInArea = level == 4;
-            });
-            if (level == 4 && !challenge) Add<LastLVLOfArea0>(Obj("LastLevel", root));
+            return background;
         }
 
         internal static GameStateButton MenuButton(GameObject parent, string name, float x, float y, GameStateButton.Action action, float zOrder)

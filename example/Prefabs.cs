@@ -33,8 +33,8 @@ namespace Example
                 BeamCore = Obj("P_BeamCore");
                 Sprite(BeamCore, "beam_core", 1, 0.4f);
                 Animator(BeamCore);
-                Ant = MakeAnt("P_Ant", EnemyType.ANT, false);
-                NegAnt = MakeAnt("P_NegAnt", EnemyType.ANTNEG, true);
+                Ant = MakeAnt<GAntAttributes>("P_Ant", EnemyType.ANT, false);
+                NegAnt = MakeAnt<GAntAttributes>("P_NegAnt", EnemyType.ANTNEG, true);
                 Beetle = MakeBeetle("P_Beetle", EnemyType.BEETLE, false);
                 NegBeetle = MakeBeetle("P_NegBeetle", EnemyType.BEETLENEG, true);
                 Grub = MakeGrub();
@@ -107,7 +107,8 @@ namespace Example
             return g;
         }
 
-        private static GameObject MakeAnt(string name, EnemyType type, bool negative)
+        /// <summary>An ant whose death clip ends in aboutToDie; T is the level or the tutorial kind.</summary>
+        internal static GameObject MakeAnt<T>(string name, EnemyType type, bool negative) where T : AntAttributes
         {
             GameObject dieParticle = Obj("P_AntDieParticle");
             Add<ParticleSystem>(dieParticle, p => p.duration = 0.5f);
@@ -132,7 +133,7 @@ namespace Example
                 m.slowDownPoint = 1.6f;
                 m.slowDownAnimation = 0.2f;
             });
-            Add<GAntAttributes>(g, a =>
+            Add<T>(g, a =>
             {
                 a.enemyType = type;
                 a.isNegAnt = negative;

@@ -37,6 +37,7 @@ public class ActivateComboButton : MonoBehaviour, ITouchInput
 
     void OnDestroy()
     {
+        ComponentInstances.Instance.MDeviceInput.removeTouchReceiver(zOrder);
     }
   
     #region ITouchInput implementation

@@ -18,8 +18,8 @@ namespace Tests
         private static EventLog Level()
         {
             Play.Start();
-            EventLog log = Play.Listen();
             Play.Run("scene level_1");
+            EventLog log = Play.Listen();
             Play.Find<PlayWave>("Spawner").enabled = false;
             Object.Destroy(Play.Find("P_Ant(Clone)"));
             Object.Destroy(Play.Find("P_NegAnt(Clone)"));

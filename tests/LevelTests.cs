@@ -13,9 +13,8 @@ namespace Tests
         private static EventLog Level(string name)
         {
             Play.Start();
-            EventLog log = Play.Listen();
             Play.Run("scene " + name);
-            return log;
+            return Play.Listen();
         }
 
         /// <summary>An enemy of level_1's first wave, held still in front of the train.</summary>
@@ -92,11 +91,14 @@ namespace Tests
             float start = Time.time;
             SpriteRenderer ones = Play.Find<SpriteRenderer>("HudDigit0");
             Assert.Equal("digit_4", ones.sprite.name);
+            Assert.Equal(2, Play.Find("P_Ant(Clone)").transform.position.y);
+            Assert.Equal(-2, Play.Find("P_NegAnt(Clone)").transform.position.y);
+            Assert.Equal("incoming_1", Play.Find<SpriteRenderer>("Lane4").sprite.name);
             Play.Run("wait 9");
             var spawns = log.Of<ENEMY_SPAWNED>().Select(s => (s.type, s.lane)).ToArray();
-            Assert.Equal(new[] { (EnemyType.ANT, 0), (EnemyType.ANTNEG, 4), (EnemyType.BEETLE, 2), (EnemyType.ANT, 1) }, spawns);
+            Assert.Equal(new[] { (EnemyType.BEETLE, 2), (EnemyType.ANT, 1) }, spawns);
             float[] times = log.events.Where(x => x.e is ENEMY_SPAWNED).Select(x => x.time - start).ToArray();
-            Assert.Equal(new[] { 0f, 0f, 3f, 8f }, times.Select(t => (float)System.Math.Round(t)).ToArray());
+            Assert.Equal(new[] { 3f, 8f }, times.Select(t => (float)System.Math.Round(t)).ToArray());
             Assert.True(Play.Find<LevelManager>("LevelManager").finalEnemy);
 
             GameObject grub = Play.Find("P_Grub(Clone)");

@@ -29,7 +29,7 @@ namespace tutorial.pager
 		
 		public const string colling = "g:COOLING";
 		
-		public const string colling_h = "r:h:COOLINGs";
+		public const string colling_h = "r:h:COOLING";
 		
 		public const string swap = "g:SWAP";
 		
