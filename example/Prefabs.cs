@@ -22,6 +22,9 @@ namespace Example
         public static GameObject Ant, NegAnt, Beetle, NegBeetle, Grub;
         public static GameObject VictoryScreen, LostScreen;
 
+        /// <summary>The charge ball and the hit popups and charge markers every enemy kind spawns.</summary>
+        private static GameObject chargeBall, plusOne, minusOne, multiTwo, divTwo, overcharge, undercharge;
+
         public static void Build()
         {
             Example.Build.Prefab(() =>
@@ -30,6 +33,13 @@ namespace Example
                 Casing = Obj("P_Casing");
                 Sprite(Casing, "casing", 0.2f, 0.1f);
                 Add<Bullet>(Casing);
+                chargeBall = ChargeBall();
+                plusOne = Effect("P_PlusOne", 0.5f, 0.4f);
+                minusOne = Effect("P_MinusOne", 0.5f, 0.4f);
+                multiTwo = Effect("P_MultiTwo", 0.5f, 0.4f);
+                divTwo = Effect("P_DivTwo", 0.5f, 0.4f);
+                overcharge = Effect("P_Overcharge", 0, 1.2f);
+                undercharge = Effect("P_Undercharge", 0, 1.2f);
                 BeamCore = Obj("P_BeamCore");
                 Sprite(BeamCore, "beam_core", 1, 0.4f);
                 Animator(BeamCore);
@@ -145,13 +155,13 @@ namespace Example
                 a.gibCannon = Particles(g, "GibCannon");
                 a.gibBeam = Particles(g, "GibBeam");
                 a.dieGIP = dieParticle.GetComponent<ParticleSystem>();
-                a.chargeBall = ChargeBall();
-                a.plusone = Effect("P_PlusOne", 0.5f, 0.4f);
-                a.minusone = Effect("P_MinusOne", 0.5f, 0.4f);
-                a.multitwo = Effect("P_MultiTwo", 0.5f, 0.4f);
-                a.divtwo = Effect("P_DivTwo", 0.5f, 0.4f);
-                a.overcharge = Effect("P_Overcharge", 0, 1.2f);
-                a.undercharge = Effect("P_Undercharge", 0, 1.2f);
+                a.chargeBall = chargeBall;
+                a.plusone = plusOne;
+                a.minusone = minusOne;
+                a.multitwo = multiTwo;
+                a.divtwo = divTwo;
+                a.overcharge = overcharge;
+                a.undercharge = undercharge;
                 a.deathAnimation = Effect("P_AntDeath", 0.5f);
             });
             Add<EnemyManager>(g, m => m.enemyType = type);
@@ -234,13 +244,13 @@ namespace Example
                 a.divZero = 0;
                 a.beamedTresholdTime = 0.5f;
                 a.chargeCurrent = current;
-                a.chargeBall = ChargeBall();
-                a.plusone = Effect("P_PlusOne", 0.5f, 0.4f);
-                a.minusone = Effect("P_MinusOne", 0.5f, 0.4f);
-                a.multitwo = Effect("P_MultiTwo", 0.5f, 0.4f);
-                a.divtwo = Effect("P_DivTwo", 0.5f, 0.4f);
-                a.overcharge = Effect("P_Overcharge", 0, 1.2f);
-                a.undercharge = Effect("P_Undercharge", 0, 1.2f);
+                a.chargeBall = chargeBall;
+                a.plusone = plusOne;
+                a.minusone = minusOne;
+                a.multitwo = multiTwo;
+                a.divtwo = divTwo;
+                a.overcharge = overcharge;
+                a.undercharge = undercharge;
                 a.beetle_death = shard;
                 a.overchargeRing = Effect("P_OverchargeRing", 0.5f);
                 a.attackAnimation = attack;
