@@ -35,11 +35,11 @@ namespace Example
             ChainDrone = MakeDrone("P_DroneChain", DroneGrabber.HelperType.CHAIN);
         }
 
-        /// <summary>Adds the combo parts to a level scene under root; train is the Player.</summary>
-        public static void Build(GameObject root, GameObject train)
+        /// <summary>Adds the combo parts to a level scene under root; train is the Player, emitter its muzzle.</summary>
+        public static void Build(GameObject root, GameObject train, Transform emitter)
         {
             Player(train);
-            Laser(root, train);
+            Laser(root, emitter);
             Counter(root);
             Chute(root);
             Mortar(root);
@@ -53,12 +53,12 @@ namespace Example
         }
 
         /// <summary>Sends the drone signal from the train's emitter on every combo.</summary>
-        internal static LaserPointer Laser(GameObject root, GameObject train)
+        internal static LaserPointer Laser(GameObject root, Transform emitter)
         {
             return Add<LaserPointer>(Obj("LaserPointer", root), l =>
             {
                 l.singalProjectile = Signal;
-                l.player = Child(train, "Emitter");
+                l.player = emitter;
             });
         }
 
@@ -208,15 +208,6 @@ namespace Example
             Animator(boop, new AnimationTable().State("boop", 0.3f).Event("boop", 0.3f, "turnMeOff"));
             Add<turnOffObject>(boop);
             return boop;
-        }
-
-        private static Transform Child(GameObject parent, string name)
-        {
-            for (int i = 0; i < parent.transform.childCount; i++)
-            {
-                if (parent.transform.GetChild(i).name == name) return parent.transform.GetChild(i);
-            }
-            return null;
         }
 
         private static GameObject MakeSignal()

@@ -31,7 +31,7 @@ namespace Example
             GameObject train = Train(root, level == 4 && !challenge, out emitter);
             Add<MobileDeviceInput>(Obj("Input", root), i => i.player = train);
             Weapons(root, train, emitter);
-            Combo.Build(root, train);
+            Combo.Build(root, train, emitter);
             GameObject wall = Wall(root);
             GameObject track = Obj("Track", root, -5.5f, 0, "track");
             Trigger(track, 0.5f, 6);

@@ -157,7 +157,7 @@ namespace Example
                     m.enabled = false;
                 });
                 Combo.Player(train);
-                Combo.Laser(root, train);
+                Combo.Laser(root, emitter);
                 ComboCounter counter = Combo.Counter(comboBase);
                 // The count does not drain while the learner takes the sleeping ants; HandleLvl4
                 // sets 5.5 s once the helper has come.
