@@ -121,7 +121,7 @@ namespace Example
                 c.comboButton = comboButton;
                 c.helper = Drone;
                 c.firstHelper = true;
-                c.resetComboTime = 3;
+                c.resetComboTime = 5.5f;
                 c.reAnimateTime = 1;
                 c.soundTimerStart = 0.05f;
                 c.soundTimerDelta = 0.1f;

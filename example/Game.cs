@@ -97,7 +97,18 @@ namespace Example
                 EngineHost.Step(EngineHost.FrameTime);
                 Camera.main.GetComponent<syvefen.EventDispatcher>().clear();
             }
+            // What the transition and a tap on the level or challenge tile would have recorded.
+            elsarex.ComponentInstances.Instance.LevelLoaded = name;
+            Areas areas = Camera.main.GetComponent<Areas>();
+            string[] parts = name.Split('_');
+            if (parts[0] == "level")
+            {
+                areas.currentSelect = 0;
+                areas.setCurrentLvl(int.Parse(parts[1]) - 1);
+                areas.getCurrentArea().levels.getCurrent().selected = parts.Length > 2 ? Levels.Level.LEVEL_TYPE.SUB_LVL_1 : 0;
+            }
             Application.LoadLevelAdditive(name);
+            areas.currentScene = name;
             EngineHost.Step(EngineHost.FrameTime);
         }
 

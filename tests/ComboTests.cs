@@ -144,9 +144,9 @@ namespace Tests
             Level();
             ComboCounter counter = Play.Find<ComboCounter>("ComboCounter");
             Kill(EnemyType.ANT);
-            Play.Run("wait 2.5");
+            Play.Run("wait 4");
             Kill(EnemyType.ANT);
-            Play.Run("wait 1.5");
+            Play.Run("wait 4");
             Assert.Equal(2, counter.combo);
             Play.Run("wait 2.5");
             Assert.Equal(0, counter.combo);

@@ -104,13 +104,11 @@ namespace Tests
         private static Levels InLevel(int current, int selected, int score)
         {
             Play.Start();
-            Areas areas = Play.Camera<Areas>();
-            areas.currentSelect = 0;
-            Levels progress = areas.areas[0].levels;
+            Play.Run("scene level_1", "wait 0.1");
+            Levels progress = Play.Camera<Areas>().areas[0].levels;
             progress.current = progress.playAble = current;
             progress.getCurrent().selected = selected;
             progress.getCurrent().score = progress.getCurrent().challengeScore = score;
-            Play.Run("scene level_1", "wait 0.1");
             return progress;
         }
 
