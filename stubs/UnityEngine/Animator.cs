@@ -85,7 +85,6 @@ namespace UnityEngine
 
         private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
         private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
-        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         private readonly HashSet<int> triggers = new HashSet<int>();
         private AnimationTable.StateDef state;
         private float stateTime;
@@ -111,11 +110,8 @@ namespace UnityEngine
         public void ResetTrigger(int id) { triggers.Remove(id); }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value) { bools[id] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(StringToHash(name), out bool v) && v; }
         public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
         public void SetInteger(int id, int value) { ints[id] = value; }
-        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
-        public void SetFloat(int id, float value) { floats[id] = value; }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
@@ -154,10 +150,11 @@ namespace UnityEngine
             if (controller == null) return;
             foreach (AnimationTable.TransitionDef t in controller.transitions)
             {
+                bool elsewhere = state == null || state.name != t.target;
                 bool fire;
-                if (t.value.HasValue) fire = ints.TryGetValue(t.parameter, out int v) && v == t.value.Value && (state == null || state.name != t.target);
+                if (t.value.HasValue) fire = ints.TryGetValue(t.parameter, out int v) && v == t.value.Value && elsewhere;
                 else if (triggers.Remove(t.parameter)) fire = true;
-                else fire = bools.TryGetValue(t.parameter, out bool b) && b && (state == null || state.name != t.target);
+                else fire = bools.TryGetValue(t.parameter, out bool b) && b && elsewhere;
                 if (fire) Enter(controller.Find(t.target));
             }
             if (state == null) return;

@@ -63,15 +63,13 @@ namespace UnityEngine
             if (frames <= 0) return;
             EngineHost.ForEachComponent<AudioSource>(s => s.awoken, s =>
             {
+                float level = s.isPlaying && s.enabled ? s.volume * AudioListener.volume : 0f;
                 foreach (Component c in s.gameObject.components.ToArray())
                 {
                     if (!(c is MonoBehaviour mb) || !mb.enabled || mb.destroyed) continue;
-                    System.Reflection.MethodInfo m = mb.GetType().GetMethod("OnAudioFilterRead",
-                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
-                        null, new[] { typeof(float[]), typeof(int) }, null);
+                    System.Reflection.MethodInfo m = Filter(mb.GetType());
                     if (m == null) continue;
                     float[] data = new float[frames * 2];
-                    float level = s.isPlaying && s.enabled ? s.volume * AudioListener.volume : 0f;
                     for (int i = 0; i < data.Length; i++) data[i] = level;
                     try
                     {
@@ -83,6 +81,21 @@ namespace UnityEngine
                     }
                 }
             });
+        }
+
+        private static readonly Dictionary<Type, System.Reflection.MethodInfo> filters = new Dictionary<Type, System.Reflection.MethodInfo>();
+
+        /// <summary>The type's OnAudioFilterRead(float[], int), or null; looked up once a type.</summary>
+        private static System.Reflection.MethodInfo Filter(Type type)
+        {
+            if (!filters.TryGetValue(type, out System.Reflection.MethodInfo m))
+            {
+                m = type.GetMethod("OnAudioFilterRead",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                    null, new[] { typeof(float[]), typeof(int) }, null);
+                filters[type] = m;
+            }
+            return m;
         }
     }
 

@@ -89,13 +89,6 @@ namespace UnityEngine
             scenes.Add(new SceneEntry { name = name, index = scenes.Count, build = build });
         }
 
-        public static string[] SceneNames()
-        {
-            List<string> names = new List<string>();
-            foreach (SceneEntry s in scenes) names.Add(s.name);
-            return names.ToArray();
-        }
-
         /// <summary>Builds scene 0, as the player does at start.</summary>
         public static void Boot()
         {
@@ -189,26 +182,36 @@ namespace UnityEngine
 
         private static void ActivateTree(GameObject g)
         {
-            foreach (Component c in g.components.ToArray())
-            {
-                if (!g.activeInHierarchy) return;
-                Awaken(c);
-            }
+            AwakenComponents(g);
             foreach (Transform child in g.tr.children.ToArray())
             {
                 if (child.go.activeInHierarchy) ActivateTree(child.go);
             }
         }
 
+        /// <summary>Awake and OnEnable on each component, until one of them deactivates the object.</summary>
+        private static void AwakenComponents(GameObject g)
+        {
+            foreach (Component c in g.components.ToArray())
+            {
+                if (!g.activeInHierarchy) return;
+                Awaken(c);
+            }
+        }
+
+        /// <summary>OnDisable, if OnEnable ran and OnDisable has not yet.</summary>
+        private static void Disable(Component c)
+        {
+            if (!c.enableCalled) return;
+            c.enableCalled = false;
+            c.EngineDisable();
+        }
+
         private static void DeactivateTree(GameObject g)
         {
             foreach (Component c in g.components.ToArray())
             {
-                if (c.enableCalled)
-                {
-                    c.enableCalled = false;
-                    c.EngineDisable();
-                }
+                Disable(c);
                 if (c is MonoBehaviour mb) StopCoroutines(mb);
             }
             foreach (Transform child in g.tr.children.ToArray())
@@ -225,10 +228,9 @@ namespace UnityEngine
                 b.enableCalled = true;
                 b.EngineEnable();
             }
-            else if (!b.enabled && b.enableCalled)
+            else if (!b.enabled)
             {
-                b.enableCalled = false;
-                b.EngineDisable();
+                Disable(b);
             }
         }
 
@@ -318,12 +320,7 @@ namespace UnityEngine
             }
             foreach (GameObject g in loadingObjects)
             {
-                if (g.destroyed || !g.activeInHierarchy) continue;
-                foreach (Component c in g.components.ToArray())
-                {
-                    if (!g.activeInHierarchy) break;
-                    Awaken(c);
-                }
+                if (!g.destroyed) AwakenComponents(g);
             }
             if (sendLoaded)
             {
@@ -363,12 +360,7 @@ namespace UnityEngine
                 CollectTree(g, tree);
                 foreach (GameObject t in tree)
                 {
-                    foreach (Component c in t.components.ToArray())
-                    {
-                        if (!c.enableCalled) continue;
-                        c.enableCalled = false;
-                        c.EngineDisable();
-                    }
+                    foreach (Component c in t.components.ToArray()) Disable(c);
                 }
                 foreach (GameObject t in tree)
                 {
@@ -392,11 +384,7 @@ namespace UnityEngine
                     Debug.LogError("Destroying the transform component is not allowed.");
                     return;
                 }
-                if (c.enableCalled)
-                {
-                    c.enableCalled = false;
-                    c.EngineDisable();
-                }
+                Disable(c);
                 if (c.awoken) c.EngineDestroy();
                 Forget(c);
                 c.go.components.Remove(c);
@@ -473,7 +461,7 @@ namespace UnityEngine
             return false;
         }
 
-        internal static object ConvertArgument(object value, MethodInfo m)
+        private static object ConvertArgument(object value, MethodInfo m)
         {
             Type p = m.GetParameters()[0].ParameterType;
             if (value == null) return p.IsValueType ? Activator.CreateInstance(p) : null;

@@ -177,11 +177,8 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject g in EngineHost.SceneObjects())
-            {
-                if (g.tag == tag && g.activeInHierarchy) return g;
-            }
-            return null;
+            GameObject[] found = FindGameObjectsWithTag(tag);
+            return found.Length > 0 ? found[0] : null;
         }
 
         public static GameObject FindWithTag(string tag)

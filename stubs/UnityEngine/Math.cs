@@ -34,7 +34,11 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).x * (a - b).x + (a - b).y * (a - b).y < 9.99999944E-11f; }
+        public static bool operator ==(Vector2 a, Vector2 b)
+        {
+            Vector2 d = a - b;
+            return d.x * d.x + d.y * d.y < 9.99999944E-11f;
+        }
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
@@ -270,7 +274,6 @@ namespace UnityEngine
 
         public Vector3 center { get { return _center; } }
         public Vector3 size { get { return _extents * 2; } }
-        public Vector3 extents { get { return _extents; } }
         public Vector3 min { get { return _center - _extents; } }
         public Vector3 max { get { return _center + _extents; } }
 

@@ -27,10 +27,7 @@ namespace UnityEngine
         internal Coroutine waitingFor;
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -74,8 +71,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object[] args = m.GetParameters().Length == 1 ? new object[] { EngineHost.ConvertArgument(value, m) } : null;
-            return StartCoroutine((IEnumerator)m.Invoke(this, args));
+            return StartCoroutine(EngineHost.Invoke(m, this, value) as IEnumerator);
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -86,11 +82,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) routine.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this);
         }
 
         internal override void EngineAwake() { EngineHost.Call(this, "Awake"); }

@@ -33,29 +33,27 @@ namespace UnityEngine
 
         private float PixelWidth { get { return _rect.width * Screen.width; } }
         private float PixelHeight { get { return _rect.height * Screen.height; } }
+        private float HalfWidth { get { return orthographicSize * PixelWidth / PixelHeight; } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float u = (p.x - _rect.x * Screen.width) / PixelWidth * 2 - 1;
             float v = (p.y - _rect.y * Screen.height) / PixelHeight * 2 - 1;
             Vector3 c = transform.position;
-            float halfW = orthographicSize * PixelWidth / PixelHeight;
-            return new Vector3(c.x + u * halfW, c.y + v * orthographicSize, c.z + p.z);
+            return new Vector3(c.x + u * HalfWidth, c.y + v * orthographicSize, c.z + p.z);
         }
 
         /// <summary>Host: the inverse of ScreenToWorldPoint, for placing the mouse.</summary>
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
             Vector3 c = transform.position;
-            float halfW = orthographicSize * PixelWidth / PixelHeight;
-            float u = (w.x - c.x) / halfW, v = (w.y - c.y) / orthographicSize;
+            float u = (w.x - c.x) / HalfWidth, v = (w.y - c.y) / orthographicSize;
             return new Vector3(_rect.x * Screen.width + (u + 1) / 2 * PixelWidth, _rect.y * Screen.height + (v + 1) / 2 * PixelHeight, w.z - c.z);
         }
 
         internal Bounds View()
         {
-            float halfW = orthographicSize * PixelWidth / PixelHeight;
-            return new Bounds(transform.position, new Vector3(halfW * 2, orthographicSize * 2, 0));
+            return new Bounds(transform.position, new Vector3(HalfWidth * 2, orthographicSize * 2, 0));
         }
 
         /// <summary>Sends OnBecameInvisible once a renderer seen in the view has left it.</summary>

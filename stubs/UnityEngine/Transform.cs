@@ -55,10 +55,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         /// <summary>Changes the parent; with worldPositionStays the world position and rotation are kept.</summary>
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -75,7 +71,7 @@ namespace UnityEngine
                 position = wp;
                 rotation = wr;
                 Vector3 ps = _parent == null ? Vector3.one : _parent.lossyScale;
-                ls = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+                ls = Div(ws, ps);
             }
             if (go.activeInHierarchy != wasActive) EngineHost.ActiveChanged(go, wasActive);
         }
@@ -96,12 +92,13 @@ namespace UnityEngine
         {
             Vector3 v = _parent == null ? p : _parent.InverseTransformPoint(p);
             v = Quaternion.Inverse(lr) * (v - lp);
-            return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
+            return Div(v, ls);
         }
 
-        private static float Div(float a, float b)
+        /// <summary>Divides component by component; a zero scale gives 0.</summary>
+        private static Vector3 Div(Vector3 a, Vector3 b)
         {
-            return b == 0 ? 0 : a / b;
+            return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         }
 
         public void Translate(Vector3 translation)
