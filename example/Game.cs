@@ -52,29 +52,37 @@ namespace Example
         {
             string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            float[] f;
+            KeyCode key;
             switch (w[0])
             {
                 case "click":
-                    Press(F(w[1]), F(w[2]));
-                    Release(F(w[1]), F(w[2]));
+                    if (!Numbers(w, 2, out f)) break;
+                    Press(f[0], f[1]);
+                    Release(f[0], f[1]);
                     return true;
                 case "press":
-                    Press(F(w[1]), F(w[2]));
+                    if (!Numbers(w, 2, out f)) break;
+                    Press(f[0], f[1]);
                     return true;
                 case "release":
-                    Release(F(w[1]), F(w[2]));
+                    if (!Numbers(w, 2, out f)) break;
+                    Release(f[0], f[1]);
                     return true;
                 case "key":
-                    Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[2] == "down");
+                    if (w.Length < 3 || !Enum.TryParse(w[1], out key) || !Enum.IsDefined(key) || w[2] != "down" && w[2] != "up") break;
+                    Input.SetKey(key, w[2] == "down");
                     return true;
                 case "gyro":
-                    Input.gyro.attitude = new Quaternion(F(w[1]), F(w[2]), F(w[3]), F(w[4]));
+                    if (!Numbers(w, 4, out f)) break;
+                    Input.gyro.attitude = new Quaternion(f[0], f[1], f[2], f[3]);
                     return true;
                 case "wait":
-                    EngineHost.Wait(F(w[1]));
+                    if (!Numbers(w, 1, out f)) break;
+                    EngineHost.Wait(f[0]);
                     return true;
                 case "scene":
-                    TryScene(w[1]);
+                    if (w.Length < 2 || !TryScene(w[1])) break;
                     return true;
                 case "show":
                     Console.WriteLine(Show(string.Join(" ", w, 1, w.Length - 1)));
@@ -86,10 +94,16 @@ namespace Example
 
         /// <summary>
         /// Loads a scene additively to try one screen directly. The scene now on screen goes first,
-        /// as a transition would take it: dispatcher cleared, root destroyed.
+        /// as a transition would take it: dispatcher cleared, root destroyed. False, with nothing done,
+        /// for a level or challenge whose number area 0 does not hold.
         /// </summary>
-        private static void TryScene(string name)
+        private static bool TryScene(string name)
         {
+            Areas areas = Camera.main.GetComponent<Areas>();
+            string[] parts = name.Split('_');
+            int number = 0;
+            if (parts[0] == "level" && !(parts.Length > 1 && int.TryParse(parts[1], out number)
+                && number >= 1 && number <= areas.areas[0].levels.levels.Length)) return false;
             Transform current = elsarex.ComponentInstances.Instance.SceneParent;
             if (current != null)
             {
@@ -99,22 +113,26 @@ namespace Example
             }
             // What the transition and a tap on the level or challenge tile would have recorded.
             elsarex.ComponentInstances.Instance.LevelLoaded = name;
-            Areas areas = Camera.main.GetComponent<Areas>();
-            string[] parts = name.Split('_');
             if (parts[0] == "level")
             {
                 areas.currentSelect = 0;
-                areas.setCurrentLvl(int.Parse(parts[1]) - 1);
+                areas.setCurrentLvl(number - 1);
                 areas.getCurrentArea().levels.getCurrent().selected = parts.Length > 2 ? Levels.Level.LEVEL_TYPE.SUB_LVL_1 : 0;
             }
             Application.LoadLevelAdditive(name);
             areas.currentScene = name;
             EngineHost.Step(EngineHost.FrameTime);
+            return true;
         }
 
-        private static float F(string s)
+        /// <summary>True when the command word is followed by at least count numbers, read into f.</summary>
+        private static bool Numbers(string[] w, int count, out float[] f)
         {
-            return float.Parse(s, CultureInfo.InvariantCulture);
+            f = new float[count];
+            if (w.Length <= count) return false;
+            for (int i = 0; i < count; i++)
+                if (!float.TryParse(w[i + 1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f[i])) return false;
+            return true;
         }
 
         /// <summary>Mouse button 0 goes down at world point x,y for one frame.</summary>
