@@ -148,7 +148,6 @@ namespace Example
                 a.enemyType = type;
                 a.isNegAnt = negative;
                 a.charge = 3;
-                a.divZero = 0;
                 a.ticTimer = 0.5f;
                 a.beamedThresholdTime = new[] { 0.5f, 0.3f };
                 a.overChargeTime = 1;

@@ -122,7 +122,7 @@ private EventDispatcher eventDispatcher;
 
             // While hit is set, tiles past the missed marker plus 0.6 are hidden, which cuts the
             // beam short there.
-            if (offset.x < missed.transform.position.x + 0.6f)
+            if (coreTiles[i].transform.position.x < missed.transform.position.x + 0.6f)
                 coreTiles[i].GetComponent <Renderer>().enabled = true;
             else
                 coreTiles[i].GetComponent <Renderer>().enabled = false;

@@ -148,8 +148,8 @@ public class ChainHandler : MonoBehaviour
 
 
 		// Only newly reached segments get their renderer enabled; prefIndex starts at 1 so the
-		// loop begins at 0.
-		if(index > prefIndex)
+		// loop begins at 0, and a first call that places one segment enables it.
+		if(index >= prefIndex)
 		{
 			for(int i = prefIndex -1; i < index; i++)
 			{

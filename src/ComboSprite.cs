@@ -33,8 +33,7 @@ public class ComboSprite : MonoBehaviour {
 		}
 		animator.SetTrigger(Animator.StringToHash("Off"));
 		pair.SetTrigger(Animator.StringToHash("Off"));
-		// After off the state reads On, not Off.
-		onOff = OnOff.On;
+		onOff = OnOff.Off;
 	}
 	
 	public void blink() {

@@ -48,8 +48,8 @@ public class HelperMove : MonoBehaviour {
 		float dx ;
 		public WaveMove(HelperMove helperMove){
 			this.helperMove = helperMove;
-			// With the defaults dx is 7 + -5 = 2.
-			dx = helperMove.turnRight.x + helperMove.turnLeft.x;
+			// With the defaults dx is 7 - -5 = 12.
+			dx = helperMove.turnRight.x - helperMove.turnLeft.x;
 		}
 		public void onUpdate(){
 
@@ -78,9 +78,9 @@ public class HelperMove : MonoBehaviour {
 			
 		}
 		float functionPosXToPi(float posX){
-			// Phase is (x + turnLeft.x) / dx × π; with the defaults x = 7 gives (7 - 5) / 2 × π =
-			// π.
-			return  ( (posX + helperMove.turnLeft.x) / dx ) * Mathf.PI;
+			// Phase is (x - turnLeft.x) / dx × π; with the defaults x = -5 gives 0 and x = 7 gives
+			// (7 + 5) / 12 × π = π.
+			return  ( (posX - helperMove.turnLeft.x) / dx ) * Mathf.PI;
 			
 		}
 		

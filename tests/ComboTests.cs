@@ -67,6 +67,8 @@ namespace Tests
             Play.Run("wait 0.1");
             Assert.Equal("first", helper.GetComponentInChildren<FirstHelper>().GetComponent<Animator>().stateName);
             Assert.True(Play.Until(() => helper.GetComponent<HelperMove>().enabled, 1));
+            Assert.True(Play.Until(() => helper.transform.position.x > -4.5f, 10));
+            Assert.InRange(helper.transform.position.y, 1.5f, 2.1f);
 
             GameObject[] ants = new[] { -4, -2, 0, 2, 4, 6 }.Select(x => Enemy(Prefabs.Ant, x, 0)).ToArray();
             Collider2D body = helper.GetComponent<Collider2D>();

@@ -83,6 +83,7 @@ namespace Tests
             beetle.multiLife(2);
             Assert.Equal(2, beetle.charge);
             Assert.Single(log.Of<ENEMY_WILLDIE>());
+            Play.Run("wait 0.1");
             beetle.addLife();
             Assert.Equal(3, beetle.charge);
             beetle.divLife(2);

@@ -66,12 +66,13 @@ namespace Tests
         [Fact]
         public void TheBeamChargesThenTakesChargeOverTimeUntilReleased()
         {
-            Level("level_1");
+            EventLog log = Level("level_1");
             GameObject ant = Frozen("P_NegAnt");
             GAntAttributes charge = ant.GetComponent<GAntAttributes>();
             Transform hud = Play.Find("ChargeHUD").transform;
             Play.Run("key A down", "wait 0.25");
             Assert.InRange(hud.localScale.y, 0.4f, 0.6f);
+            Assert.Equal(WeaponType.MINUS, Assert.Single(log.Of<WEAPON_SHOT>()).type);
             Assert.Equal(3, charge.charge);
             Play.Run("wait 0.35");
             Assert.Equal(2, charge.charge);

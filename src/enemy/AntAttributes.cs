@@ -21,7 +21,7 @@ namespace enemy
         /// <summary>
         /// Charge at which checkLife kills the ant; hides the inherited field of the same name.
         /// </summary>
-        new public int divZero = 6;
+        new public int divZero = 0;
         public float ticTimer = 0.5f;
         public ParticleSystem gibCannon;
         public bool isNegAnt = false;
@@ -345,8 +345,9 @@ namespace enemy
             }
             else
             {
-                // Needs at least one charge ball; an empty clone list throws here.
-                clone[clone.Count-1].GetComponent<Animator>().SetTrigger(Animator.StringToHash("gotHit"));
+                // The last charge ball, if any is shown, plays the hit.
+                if (clone.Count > 0)
+                    clone[clone.Count-1].GetComponent<Animator>().SetTrigger(Animator.StringToHash("gotHit"));
                 coroutineTics = resetTic();
                 StartCoroutine(coroutineTics);
                 

@@ -335,7 +335,7 @@ namespace enemy
 					counter--;
 					// Ball indices at or above maxCharges were never created, so deleting one
 					// there would hit a null entry.
-					if (counter >= 0)
+					if (counter >= 0 && counter < maxCharges)
 					{
 						clone[counter].GetComponent<Animator>().SetTrigger(Animator.StringToHash("gotDeleted"));
 					}

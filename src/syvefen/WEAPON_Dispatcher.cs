@@ -201,12 +201,13 @@ namespace syvefen {
 			_projectileDestroyedReceiver.Remove(subscriber);
 			_projectileHiteceiver.Remove(subscriber);
 			_projectileShotReceiver.Remove(subscriber);
-			// Removing the game object here also removes the combo entry for any other component
-			// on that object that subscribed.
-			_comboFiredReceiver.Remove(subscriber.gameObject);
-			_comboChainReceiver.Remove(subscriber.gameObject);
-			_comboMortarReceiver.Remove(subscriber.gameObject);
-			_comboHelper.Remove(subscriber.gameObject);
+			// The shared combo entry of the game object goes only with its last subscribed component.
+			if (!_projectileDetonateReceiver.Exists(m => m.gameObject == subscriber.gameObject)) {
+				_comboFiredReceiver.Remove(subscriber.gameObject);
+				_comboChainReceiver.Remove(subscriber.gameObject);
+				_comboMortarReceiver.Remove(subscriber.gameObject);
+				_comboHelper.Remove(subscriber.gameObject);
+			}
 			_cdReceiver.Remove(subscriber);
 			_ignitionReceiver.Remove(subscriber);
 			_pickUpReceiver.Remove(subscriber);

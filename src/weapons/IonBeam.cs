@@ -52,9 +52,6 @@ namespace weapons {
 			chargeCircle.SetActive(true);
 			shootTime = defaultShootTime + defaultIT;		
 			ignitionTime = defaultIT;
-			// A WEAPON_SHOT is sent here and again at the end of this method, so receivers get two
-			// per shot.
-			eventDispatcher.sendEvent(new WEAPON_SHOT(gameObject, WeaponType.MINUS));
 			resetCD();
 			// Cancels any HUD drain left from the last stop so it does not fight the charge
 			// display.
