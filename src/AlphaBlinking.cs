@@ -66,9 +66,9 @@ public class AlphaBlinking : MonoBehaviour {
 				currentColor.b += Time.deltaTime * speed * baseColor.b;
 						
 				Color t = spriteRenderer.color;
-				// Any single channel reaching its reference value ends the upward phase; with a
-				// zero channel in baseColor that channel never grows, so the phase turns at once.
-				if (currentColor.r >= baseColor.r || currentColor.g >= baseColor.g || currentColor.b >= baseColor.b) {
+				// The upward phase ends once every channel has reached its reference value; a zero
+				// channel in baseColor counts as reached from the start.
+				if (currentColor.r >= baseColor.r && currentColor.g >= baseColor.g && currentColor.b >= baseColor.b) {
 						t = baseColor;
 						currentColor = baseColor;
 						blink = blinkDown;
@@ -90,9 +90,9 @@ public class AlphaBlinking : MonoBehaviour {
 		
 			
 				Color t = spriteRenderer.color;
-				// Any channel hitting zero snaps the whole color to transparent black and turns
-				// the direction around.
-				if (currentColor.r <= 0 || currentColor.g <= 0 || currentColor.b <= 0) {
+				// Once every channel is down to zero the color snaps to transparent black and the
+				// direction turns around.
+				if (currentColor.r <= 0 && currentColor.g <= 0 && currentColor.b <= 0) {
 						t = new Color (0, 0, 0, 0);
 						currentColor = t;
 						blink = blinkUP;

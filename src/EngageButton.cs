@@ -41,7 +41,7 @@ public class EngageButton : MonoBehaviour, GPInterface.ITouchInput
     /// </summary>
     public bool touchBegan(Vector3 touchPosition, int fingerID)
     {
-        if (Utils.BoundaryCheck.checkBoundary(spriteRenderer.bounds, touchPosition) && gameObject.activeSelf)
+        if (Utils.BoundaryCheck.checkBoundary(spriteRenderer.bounds, touchPosition) && gameObject.activeSelf && enabled)
         {
             pressed();
             return true;
@@ -69,8 +69,8 @@ public class EngageButton : MonoBehaviour, GPInterface.ITouchInput
 
     public bool mouseDown(Vector3 touchPosition)
     {
-        // Also checks enabled, because left() disables the component so a second click cannot fire
-        // again.
+        // Also checks enabled, as touchBegan does, because left() disables the component so a
+        // second click cannot fire again.
         if (Utils.BoundaryCheck.checkBoundary(spriteRenderer.bounds, touchPosition) && gameObject.activeSelf && enabled)
         {
             pressed();

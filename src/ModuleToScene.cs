@@ -103,7 +103,7 @@ public class ModuleToScene
                 string[] nameAttributes = l.Split(':');
                 float prob = 1f;
                 // A third field, as in "name:x:0.5", sets probability; default is 1.
-                if (nameAttributes.Length > 2) prob = float.Parse(nameAttributes[2]);
+                if (nameAttributes.Length > 2) prob = float.Parse(nameAttributes[2], System.Globalization.CultureInfo.InvariantCulture);
 
                 currEnemy = new LaneEnemy(lane, nameAttributes[1], prob);
                 totalEnemiesCounter++;

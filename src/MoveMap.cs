@@ -34,24 +34,23 @@ public class MoveMap : MonoBehaviour
 
     public void firstQuadrant()
     {
-        if (transform.position.x < direction.x)
+        if (transform.position.x < goTo.x)
         {
-            if (transform.position.y < direction.y)
+            if (transform.position.y < goTo.y)
             {
                 // Translate uses frame time, so the step length scales with speed times deltaTime.
-                transform.Translate(direction * speed * Time.deltaTime);
+                transform.Translate(-direction * speed * Time.deltaTime);
 
             }
             else
             {
-                // Snapping assigns direction as the position, not goTo.
-                transform.position = direction;
+                transform.position = goTo;
                 callQuadrant = null;
             }
         }
         else
         {
-            transform.position = direction;
+            transform.position = goTo;
             callQuadrant = null;
         }
     }
@@ -63,64 +62,63 @@ public class MoveMap : MonoBehaviour
         {
             if (transform.position.y < goTo.y)
             {
-                transform.Translate(direction * speed * Time.deltaTime);
+                transform.Translate(-direction * speed * Time.deltaTime);
 
             }
             else
             {
-                transform.position = direction;
+                transform.position = goTo;
                 callQuadrant = null;
             }
         }
         else
         {
-            transform.position = direction;
+            transform.position = goTo;
             callQuadrant = null;
         }
     }
 
     public void thirdQuadrant()
     {
-        // Compares negated coordinates against goTo.
-        if (-transform.position.x > goTo.x)
+        if (transform.position.x > goTo.x)
         {
-            if (-transform.position.y > goTo.y)
+            if (transform.position.y > goTo.y)
             {
-                transform.Translate(direction * speed * Time.deltaTime);
+                transform.Translate(-direction * speed * Time.deltaTime);
 
             }
             else
             {
-                transform.position = -goTo;
+                transform.position = goTo;
                 callQuadrant = null;
             }
         }
         else
         {
-            transform.position = -goTo;
+            transform.position = goTo;
             callQuadrant = null;
         }
     }
 
     public void fourthQuadrant()
     {
-        if (transform.position.x < direction.x)
+        if (transform.position.x < goTo.x)
         {
-            if (transform.position.y > direction.y)
+            if (transform.position.y > goTo.y)
             {
-                transform.Translate(direction * speed * Time.deltaTime);
+                transform.Translate(-direction * speed * Time.deltaTime);
 
             }
             else
             {
 
-                transform.position = direction;
+                transform.position = goTo;
                 callQuadrant = null;
             }
         }
         else
         {
-            transform.position = direction;
+            transform.position = goTo;
             callQuadrant = null;
         }
     }
@@ -163,8 +161,8 @@ public class MoveMap : MonoBehaviour
     public void moveTo(Vector3 newPos)
     {
         start = transform.position;
-        // direction points from the target to the start, which is why the quadrant test negates
-        // it.
+        // direction points from the target to the start, which is why the quadrant test and the
+        // steps negate it.
         direction = start - newPos;
         goTo = newPos;
         getQuatdrant();

@@ -42,9 +42,11 @@ public class PlayModule : MonoBehaviour
             foreach (LaneEnemy e in current.laneEnemies)
             {
                 float prob = 0f;
-                // prob is drawn but never compared, so every enemy spawns.
                 if (e.probability != 1f)
                     prob = UnityEngine.Random.Range(0f, 1f);
+                // An enemy spawns only when the drawn value falls below its probability.
+                if (prob >= e.probability)
+                    continue;
 
                 enemy.EnemyType t = enemy.EnemyAssetPath.getEnemyType(e.assetPath);
 
@@ -85,7 +87,7 @@ public class PlayModule : MonoBehaviour
                 if (e.satellite != null)
                 {
                     GameObject m = Instantiate(Resources.Load(e.satellite, typeof(GameObject)),
-                        new Vector3(10, (e.lane - 2) * 1, -1f), new Quaternion()) as GameObject;
+                        new Vector3(10, (e.lane - 2) * -1, -1f), new Quaternion()) as GameObject;
                     m.transform.parent = go.transform;
                 }
 

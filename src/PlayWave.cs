@@ -78,6 +78,8 @@ public class PlayWave : MonoBehaviour
                 float prob = 0f;
                 if (e.probability != 1f)
                     prob = UnityEngine.Random.Range(0f, 1f);
+                if (prob >= e.probability)
+                    continue;
 
                 enemy.EnemyType t = enemy.EnemyAssetPath.getEnemyType(e.assetPath);
 
@@ -118,7 +120,7 @@ public class PlayWave : MonoBehaviour
                 if (e.satellite != null)
                 {
                     GameObject m = Instantiate(Resources.Load(e.satellite, typeof(GameObject)),
-                        new Vector3(10, (e.lane - 2) * 1, -1f), new Quaternion()) as GameObject;
+                        new Vector3(10, (e.lane - 2) * -1, -1f), new Quaternion()) as GameObject;
                     m.transform.parent = go.transform;
                 }
 

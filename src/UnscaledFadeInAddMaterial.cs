@@ -43,10 +43,11 @@ public class UnscaledFadeInAddMaterial : MonoBehaviour {
 		if (a != null) {
 			a.enabled = false;
 		}
-		// Restores the normal material and full white before fading so the fade-out starts fully
-		// visible.
+		// Restores the normal material and white before fading, so the fade-out starts white at the
+		// set transparency.
 		spriteRenderer.material = spriteNormal;
 		spriteRenderer.color = Color.white;
+		renderColor = Color.white;
 		fadeInTimer = fadeOutTime;
 		disableOnFadeOut = true;	
 	}
@@ -94,7 +95,8 @@ public class UnscaledFadeInAddMaterial : MonoBehaviour {
 				}
 				else{// fadeIntimer > 0.0f
 					//fade out
-					renderColor.a = transparency - ((fadeInTime - fadeInTimer) / fadeInTime);
+					// Alpha falls linearly from transparency to 0 over fadeOutTime.
+					renderColor.a = fadeInTimer * transparency / fadeOutTime;
 					
 				}
 			}

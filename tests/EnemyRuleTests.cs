@@ -15,7 +15,10 @@ namespace Tests
         [Fact]
         public void ModulesShiftByTheirOffsetAndSkipFramesBeforeTheStart()
         {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             ModuleToScene.ModuleAttributes m = ModuleToScene.readFromFile(new TextAsset(Module), 10, 0);
+            System.Globalization.CultureInfo.CurrentCulture = culture;
             Assert.Equal((6, 3), (m.totalFrames, m.totalEnemies));
             Assert.Equal(new[] { 10, 13 }, m.frames.ConvertAll(f => f.frame).ToArray());
             LaneEnemy up = m.frames[0].laneEnemies[0];

@@ -95,7 +95,9 @@ namespace Tests
             Assert.Equal(2, Play.Find("P_Ant(Clone)").transform.position.y);
             Assert.Equal(-2, Play.Find("P_NegAnt(Clone)").transform.position.y);
             Assert.Equal("incoming_1", Play.Find<SpriteRenderer>("Lane4").sprite.name);
-            Play.Run("wait 9");
+            Assert.True(Play.Until(() => Play.Find("P_Grub(Clone)") != null, 9));
+            Assert.Equal(1, Play.Find("P_Grub(Clone)").transform.position.y);
+            Play.Run("wait 1");
             var spawns = log.Of<ENEMY_SPAWNED>().Select(s => (s.type, s.lane)).ToArray();
             Assert.Equal(new[] { (EnemyType.BEETLE, 2), (EnemyType.ANT, 1) }, spawns);
             float[] times = log.events.Where(x => x.e is ENEMY_SPAWNED).Select(x => x.time - start).ToArray();
@@ -111,6 +113,22 @@ namespace Tests
 
             Assert.True(Play.Until(() => log.Of<ENEMY_DESTROYED>().Count == 1, 30));
             Assert.Equal("digit_3", ones.sprite.name);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void AModuleSpawnsAnEnemyByItsProbabilityAndItsSatelliteOnItsLane()
+        {
+            EventLog log = Level("level_1_c");
+            PlayModule level = Play.Find<PlayModule>("Spawner");
+            level.enabled = false;
+            PlayModule module = level.gameObject.AddComponent<PlayModule>();
+            (module.assets, module.hudNumber) = (level.assets, level.hudNumber);
+            module.bindata = new TextAsset("frames:1\nframe:0\nlane:0\nname:MA_ENEMY/MA_ANT/ENEMY_ant:0\n"
+                + "lane:4\nname:MA_ENEMY/MA_ANT/ENEMY_negant\nsatellite:MA_ENEMY/MA_GRUB/ENEMY_grub");
+            Assert.True(Play.Until(() => log.Of<ENEMY_SPAWNED>().Count > 0, 1));
+            Assert.Equal(4, Assert.Single(log.Of<ENEMY_SPAWNED>()).lane);
+            Assert.Equal(-2, Play.Find("P_Grub(Clone)").transform.position.y);
             Assert.Empty(EngineHost.Exceptions);
         }
 

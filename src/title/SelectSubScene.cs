@@ -52,7 +52,7 @@ namespace title
 
         public void checkChallenging()
         {
-            if (this.areaFinished)
+            if (this.areaFinished && this.challenge.Length > 0)
             {
                 // The challenge entry is shown only for a finished area, and then faded in active
                 // or inactive by score.

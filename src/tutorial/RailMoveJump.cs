@@ -33,11 +33,11 @@ namespace tutorial{
 		}
 	
 		public void setDirection(Direction direction, int indexPara){
-			index = indexPara;
-			if(index < 0 || index >= posTos.Length){
+			if(indexPara < 0 || indexPara >= posTos.Length){
 				Debug.LogError("invalid index");
 				return;
 			}
+			index = indexPara;
 			this.direction = direction;
 			moveDirection = getDirection();
 			go ();
