@@ -68,6 +68,7 @@ public class AudioPlayer : MonoBehaviour {
     void OnAudioFilterRead(float[] data, int channels) {
         // Skips processing while sampleRate is still zero.
         if (sampleRate != 0) {
+            float ducking = 1f;
             for (int i = 0; i < data.Length; i++) {
                 if (i % channels == 0) {
 
@@ -97,10 +98,9 @@ public class AudioPlayer : MonoBehaviour {
                             break;
                     }
                     sampleCount++;
+                    ducking = doDucking(sampleCount);
                 }
-                // doDucking is called for every sample, not once per frame, so with 2 channels the
-                // ducking ramp moves twice per frame.
-                data[i] = doOverdrive(data[i], overdriveFactor) * envGain * doDucking(sampleCount) * masterGain *superGain;
+                data[i] = doOverdrive(data[i], overdriveFactor) * envGain * ducking * masterGain *superGain;
             }
 
         }
@@ -109,6 +109,7 @@ public class AudioPlayer : MonoBehaviour {
     void doAttack(ref float gain, uint count) {
         if (count >= relBP) {
             playState = PLAYSTATE.RELEASE;
+            sustain = gain;
             if (verbose) { UnityEngine.Debug.Log("switch to release from attack at " + gain); }
         }
         else { 
@@ -126,11 +127,11 @@ public class AudioPlayer : MonoBehaviour {
         if (count >= relBP) {
             if (verbose) { UnityEngine.Debug.Log("switch to release from decay at " + gain); }
             playState = PLAYSTATE.RELEASE;
+            sustain = gain;
         }
         else {
-            // The step is scaled by sustain, so decay falls from 1 to sustain at a rate of
-            // sustain/decay per frame.
-            gain -= decayFactor * sustain;
+            // The step is scaled by 1 - sustain, so decay falls from 1 to sustain in decay frames.
+            gain -= decayFactor * (1 - sustain);
             if (gain <= sustain) {
                 playState = PLAYSTATE.SUSTAIN;
                 if (verbose) { UnityEngine.Debug.Log("switch to sustain from decay at " + gain); }
@@ -147,7 +148,8 @@ public class AudioPlayer : MonoBehaviour {
     }
 
     public void doRelease(ref float gain, uint count) {
-        // Subtracts and tests in one step; the small threshold ends the release even if float
+        // sustain holds the gain the release started from, so it reaches zero in about release
+        // frames. Subtracts and tests in one step; the small threshold ends the release even if float
         // steps never land exactly on zero.
         if ((gain -= releaseFactor * sustain) <= 0.00000001f) {
             gain = 0;
@@ -205,7 +207,9 @@ public class AudioPlayer : MonoBehaviour {
     /// higher duckPrio.
     /// </summary>
     public void duck(SoundPackage inPackage) {
-        if (duckingState == DUCKSTATE.INACTIVE && activePackage != null && inPackage != null && activePackage.duckPrio < inPackage.duckPrio) {
+        // The audio thread may clear activePackage at any time, so it is read once.
+        SoundPackage active = activePackage;
+        if (duckingState == DUCKSTATE.INACTIVE && active != null && inPackage != null && active.duckPrio < inPackage.duckPrio) {
             
             Envelope tempEnv = inPackage.envelope;
             float duckTime = inPackage.length;
@@ -213,7 +217,7 @@ public class AudioPlayer : MonoBehaviour {
             duckingOut = sampleCount + (uint)duckTime;
             // Each priority step lowers the held level by 0.1, e.g. priorities 2 and 5 give 0.7,
             // floored at 0.
-            duckingSustain = 1f - 0.1f * Mathf.Abs(activePackage.duckPrio - inPackage.duckPrio);
+            duckingSustain = 1f - 0.1f * Mathf.Abs(active.duckPrio - inPackage.duckPrio);
             if (duckingSustain < 0f) duckingSustain = 0f;
             // An envelope attack or release of 0 gives an infinite factor, which jumps straight to
             // the target level.

@@ -17,14 +17,16 @@ public class Ducker : MonoBehaviour {
     private uint sampleCount = 0;
 
     /// <summary>
-    /// Only the first channel of each frame is scaled.
+    /// The ducking gain advances once per frame and scales every channel of that frame.
     /// </summary>
     void OnAudioFilterRead(float[] data, int channels) {
+        float ducking = 1f;
         for (int i = 0; i < data.Length; i++) {
             if (i % channels == 0) {
-                data[i] *= doDucking(sampleCount);
+                ducking = doDucking(sampleCount);
                 sampleCount++;
             }
+            data[i] *= ducking;
         }
     }
 

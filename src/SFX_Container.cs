@@ -54,11 +54,11 @@ public class SFX_Container : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reads t before the null check, so a missing tag throws before either error is logged.
+    /// A missing tag leaves masterVolume null and logs both errors.
     /// </summary>
     private void initThis() {
         GameObject t = GameObject.FindWithTag("sound_container");
-        masterVolume = t.GetComponentInChildren<VolumeProvider>();
+        masterVolume = t != null ? t.GetComponentInChildren<VolumeProvider>() : null;
         if (masterVolume == null) {
             Debug.LogError("MASTER_VOLUME IS NULL");
             if (t == null) {

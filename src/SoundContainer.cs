@@ -62,6 +62,9 @@ public class SoundContainer : MonoBehaviour {
     }
 
     public static void stopAudioClip(string name) {
+        if (!isInit) {
+            initObjects();
+        }
         for (int i = 0; i < _players.Length; i++) {
             if (_players[i].activePackage != null && _players[i].activePackage.label == name) {
                 _players[i].stopClip();

@@ -22,20 +22,27 @@ namespace Tests
             AudioPlayer commit = Players()[0];
             Assert.Equal("commit", commit.activePackage.label);
             List<PLAYSTATE> phases = new List<PLAYSTATE> { commit.playState };
+            int decayFrames = 0;
 
+            SFX_Container explosion = Play.Find("SoundContainer").GetComponentsInChildren<SFX_Container>().Single(c => c.label == "explosion");
+            explosion.clips.Single(c => c.label == "ant").envelope = new EnvelopeValues { attackInMS = 20, decayInMS = 1000, sustainLvl = 0, releaseInMS = 100 };
             SoundContainer.playAudioClip(SOUND_TYPE.SFX, "explosion", "ant");
             Assert.Equal("ant", Players()[1].activePackage.label);
             Assert.Equal(DUCKSTATE.GETS_DUCKED, commit.duckingState);
             Play.Run("release 0 0");
+            Assert.Equal(DUCKSTATE.GETS_DUCKED, commit.duckingState);
+            EngineHost.Step(EngineHost.FrameTime);
             Assert.Equal(DUCKSTATE.IS_DUCKED, commit.duckingState);
 
             for (int frame = 0; frame < 60 && commit.playState != PLAYSTATE.INACTIVE; frame++)
             {
                 if (phases.Last() != commit.playState) phases.Add(commit.playState);
+                if (commit.playState == PLAYSTATE.DECAY) decayFrames++;
                 EngineHost.Step(EngineHost.FrameTime);
             }
             phases.Add(commit.playState);
             Assert.Equal(new[] { PLAYSTATE.ATTACK, PLAYSTATE.DECAY, PLAYSTATE.SUSTAIN, PLAYSTATE.RELEASE, PLAYSTATE.INACTIVE }, phases);
+            Assert.InRange(decayFrames, 5, 7);
             Assert.Null(commit.activePackage);
 
             Play.Run("wait 0.1");
