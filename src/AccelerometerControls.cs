@@ -148,7 +148,7 @@ public class AccelerometerControls : MonoBehaviour {
 			return;
 		}
 		// Maps y from 2..-2 onto 0..4; the result is not stored anywhere.
-		int myPos = (int) Mathf.RoundToInt(transform.position.y);
+		int myPos = Mathf.RoundToInt(transform.position.y);
 		if(myPos > 2){
 			myPos = 2;			
 		}

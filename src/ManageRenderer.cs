@@ -12,7 +12,7 @@ public class ManageRenderer : MonoBehaviour {
 		// Only the first child renderer found is hidden.
 		SpriteRenderer sr = GetComponentInChildren<SpriteRenderer> ();
 		if (sr) {
-			(sr.GetComponentInChildren<SpriteRenderer> () as Renderer).enabled = false;
+			sr.GetComponentInChildren<SpriteRenderer> ().enabled = false;
 				}
 		}
 }

@@ -41,13 +41,13 @@ namespace application
         {
             // The sound lookup is cached in statics; a load may have replaced the tagged objects.
             SoundContainer.unload();
-            (Camera.main as Camera).SendMessage("sceneLoaded", SendMessageOptions.DontRequireReceiver);
+            Camera.main.SendMessage("sceneLoaded", SendMessageOptions.DontRequireReceiver);
 		}
 
         void Start()
         {
 
-            eventDispatcher = (Camera.main as Camera).GetComponentInChildren<EventDispatcher>();
+            eventDispatcher = Camera.main.GetComponentInChildren<EventDispatcher>();
 
             eventDispatcher.getGAMESTATE_Dispatcher().subscribeAll(this.gameObject);
 
@@ -57,7 +57,7 @@ namespace application
             // onTrans later uses transScreenT, so it must be set.
             if (transScreen == null)
             {
-                transScreenT = (Camera.main as Camera).GetComponentInChildren<TransScreen>();
+                transScreenT = Camera.main.GetComponentInChildren<TransScreen>();
                 transScreenT.trans();
             }
         }
@@ -91,7 +91,7 @@ namespace application
                     // Additive load keeps the camera and its dispatcher alive across scenes.
                     Application.LoadLevelAdditive(lastTranEvent.nextSceneName);
 
-                    (Camera.main as Camera).GetComponent<Areas>().currentScene = lastTranEvent.nextSceneName;
+                    Camera.main.GetComponent<Areas>().currentScene = lastTranEvent.nextSceneName;
                 }
             }
 
