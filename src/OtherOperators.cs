@@ -69,10 +69,10 @@ public class OtherOperators : MonoBehaviour {
 
 	}
 
-    GameObject creatOp(Vector3 posIndex)
+    GameObject creatOp(Vector3 pos)
     {
 
-        GameObject g = Instantiate(otherOPGO, posIndex, new Quaternion()) as GameObject;
+        GameObject g = Instantiate(otherOPGO, pos, new Quaternion()) as GameObject;
         g.transform.parent = parent.transform;
         OtherOperator opOP = g.GetComponent<OtherOperator>();
 

@@ -15,7 +15,7 @@ namespace syvefen
 		private List<IPlayerReceiver> _destroyedReceiver;
 		private List<IPlayerReceiver> _langDmgReceiver;
 		private List<GameObject> _inputBreak;
-		private Type attack,death,laneDmg ;
+		private Type turn,death,laneDmg ;
 
 
 		public PLAYER_Dispatcher()
@@ -24,7 +24,7 @@ namespace syvefen
 			_destroyedReceiver = new List<IPlayerReceiver> ();
 			_langDmgReceiver = new List<IPlayerReceiver> ();
 			_inputBreak = new List<GameObject> ();
-			attack = typeof(PLAYER_TURN);
+			turn = typeof(PLAYER_TURN);
 			death = typeof(TRACK_DESTROYED);
 			laneDmg = typeof (TRACK_LANEDMG);
 		}
@@ -43,7 +43,7 @@ namespace syvefen
 					}
 
 			}
-			else if(type == attack)
+			else if(type == turn)
 			{
 				// The receiver lists are iterated directly, so subscribing or clearing from inside
 				// a notify call throws because the list changed during enumeration.
