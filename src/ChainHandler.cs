@@ -39,7 +39,7 @@ public class ChainHandler : MonoBehaviour
 
 		for (int i = 0; i < segmentCount; i ++)
 		{
-			segments.Add( (GameObject)Instantiate(segment) );
+			segments.Add( Instantiate(segment) );
 			segments[i].transform.parent = transform;
 		}
 
@@ -48,13 +48,13 @@ public class ChainHandler : MonoBehaviour
 		// each array needs at least six entries.
 		for (int i = 0; i < 5; i ++)
 		{
-			smallLighting[i+1] = (GameObject)Instantiate(smallLighting[0] );
+			smallLighting[i+1] = Instantiate(smallLighting[0] );
 			smallLighting[i+1].transform.parent = transform;
 
-			medLighting[i+1] = (GameObject)Instantiate(medLighting[0] );
+			medLighting[i+1] = Instantiate(medLighting[0] );
 			medLighting[i+1].transform.parent = transform;
 
-			bigLighting[i+1] = (GameObject)Instantiate(bigLighting[0] );
+			bigLighting[i+1] = Instantiate(bigLighting[0] );
 			bigLighting[i+1].transform.parent = transform;
 		}
 	}
@@ -115,12 +115,12 @@ public class ChainHandler : MonoBehaviour
 		{
 			dist += newDelta;
 			Vector3 adapted = segments[index].transform.position;
-			float locY = (float)Mathf.Sin(angle) * dist;
-			float locX = (float)Mathf.Cos(angle) * dist;
+			float locY = Mathf.Sin(angle) * dist;
+			float locX = Mathf.Cos(angle) * dist;
 
 			segments[index].transform.rotation = q;
-			segments[index].transform.position = new Vector3(posFromVector.x + (float)Mathf.Cos(angle) * dist,
-			                               posFromVector.y + (float)Mathf.Sin(angle) * dist, 0);
+			segments[index].transform.position = new Vector3(posFromVector.x + Mathf.Cos(angle) * dist,
+			                               posFromVector.y + Mathf.Sin(angle) * dist, 0);
 
 			segments[index].transform.localScale = scaleV;
 			// With fewer segments than the distance needs, the chain stops at the last segment
@@ -139,8 +139,8 @@ public class ChainHandler : MonoBehaviour
 		// The final segment is always pinned one step short of posTo, so the chain reaches the
 		// target even after an early break.
 		segments[index].transform.rotation = q;
-		segments[index].transform.position = new Vector3(posTo.x - (float)Mathf.Cos(angle) * newDelta,
-		                               posTo.y - (float)Mathf.Sin(angle) * newDelta, 0);
+		segments[index].transform.position = new Vector3(posTo.x - Mathf.Cos(angle) * newDelta,
+		                               posTo.y - Mathf.Sin(angle) * newDelta, 0);
 		segments[index].transform.localScale = scaleV;
 
 		if(index < segments.Count -1)
@@ -222,8 +222,8 @@ public class ChainHandler : MonoBehaviour
 					// Each piece is pushed back a random amount up to half a unit from its nominal
 					// offset, so the bolt looks irregular.
 					float offs = (0.75f - Random.Range(0.0f, 0.5f)) *scaleNew;
-					smallLighting[smallADx].transform.position = new Vector3(posFromVector.x + (float)Mathf.Cos(angle)* (lengthTraveld + offs),
-					                                                    posFromVector.y + (float)Mathf.Sin(angle) * (lengthTraveld + offs), 0);
+					smallLighting[smallADx].transform.position = new Vector3(posFromVector.x + Mathf.Cos(angle)* (lengthTraveld + offs),
+					                                                    posFromVector.y + Mathf.Sin(angle) * (lengthTraveld + offs), 0);
 					smallLighting[smallADx].transform.rotation = qNew;
 					smallLighting[smallADx].transform.localScale = scaleV;
 					if(fromActive){
@@ -235,8 +235,8 @@ public class ChainHandler : MonoBehaviour
 				
 				case 1:
 					offs = (1.25f - Random.Range(0.0f, 0.5f)) *scaleNew;
-					medLighting[medADx].transform.position = new Vector3(posFromVector.x + (float)Mathf.Cos(angle)* (lengthTraveld + offs),
-					                                                     posFromVector.y + (float)Mathf.Sin(angle) * (lengthTraveld + offs), 0);
+					medLighting[medADx].transform.position = new Vector3(posFromVector.x + Mathf.Cos(angle)* (lengthTraveld + offs),
+					                                                     posFromVector.y + Mathf.Sin(angle) * (lengthTraveld + offs), 0);
 					medLighting[medADx].transform.rotation = qNew;
 					medLighting[medADx].transform.localScale = scaleV;
 					if(fromActive){
@@ -248,8 +248,8 @@ public class ChainHandler : MonoBehaviour
 				
 				case 2:
 					offs = (1.75f - Random.Range(0.0f, 0.5f)) *scaleNew;
-					bigLighting[bigADx].transform.position = new Vector3(posFromVector.x + (float)Mathf.Cos(angle)* (lengthTraveld + offs),
-					                                                     posFromVector.y + (float)Mathf.Sin(angle) * (lengthTraveld + offs), 0);
+					bigLighting[bigADx].transform.position = new Vector3(posFromVector.x + Mathf.Cos(angle)* (lengthTraveld + offs),
+					                                                     posFromVector.y + Mathf.Sin(angle) * (lengthTraveld + offs), 0);
 					bigLighting[bigADx].transform.rotation = qNew;
 					bigLighting[bigADx].transform.localScale = scaleV;
 					if(fromActive){
