@@ -81,7 +81,7 @@ private EventDispatcher eventDispatcher;
     // emitter plus the offset.
     for (int i = 0; i < tilesCount; ++i) {
 
-        coreTiles.Add(Instantiate(core) as GameObject);
+        coreTiles.Add(Instantiate(core));
         coreTiles[i].transform.parent = gameObject.transform;
         coreTiles[i].transform.position = offset;
         offset += vec;

@@ -148,7 +148,7 @@ public class ComboCounter : MonoBehaviour {
 		combo++;
 		
 		//get the colour mod
-		int mod = (int) ((syvefen.ENEMY_WILLDIE) gEvent).type % 2;
+		int mod = (int) gEvent.type % 2;
 		
 		//animate the combo step
 		animate();
@@ -159,7 +159,7 @@ public class ComboCounter : MonoBehaviour {
 			comboButton.setHelper(mod);
 			
 			//spawn the helper
-			GameObject go = Instantiate(helper) as GameObject;
+			GameObject go = Instantiate(helper);
 			
 			DroneGrabber droneGrabber = go.GetComponent<DroneGrabber>();
 			switch (mod) {

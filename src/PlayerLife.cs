@@ -18,7 +18,7 @@ public class PlayerLife : MonoBehaviour
 
     void Start()
     {
-        events = (Camera.main as Camera).GetComponent<EventDispatcher>();
+        events = Camera.main.GetComponent<EventDispatcher>();
         events.getGAMESTATE_Dispatcher().subscribeWon(this.gameObject);
     }
 

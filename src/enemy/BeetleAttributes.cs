@@ -208,7 +208,7 @@ namespace enemy
 			if (charge <= maxCharges + 1)
 			{
 				plusoneclone = Instantiate(plusone, transform.position, transform.localRotation) as GameObject;
-				MoveToSceneParent.moveToScene(plusoneclone as GameObject);
+				MoveToSceneParent.moveToScene(plusoneclone);
 			}
 			
 			beetleMove.receiveHit();
@@ -226,7 +226,7 @@ namespace enemy
 			if (charge >= -1)
 			{
 				minusoneclone = Instantiate(minusone, transform.position, transform.localRotation) as GameObject;
-				MoveToSceneParent.moveToScene(minusoneclone as GameObject);
+				MoveToSceneParent.moveToScene(minusoneclone);
 			}
 			
 			beetleMove.receiveHit();
@@ -243,7 +243,7 @@ namespace enemy
 			charge *= factor;
 			
 			multitwoclone = Instantiate(multitwo, transform.position, transform.localRotation) as GameObject;
-			MoveToSceneParent.moveToScene(multitwoclone as GameObject);
+			MoveToSceneParent.moveToScene(multitwoclone);
 			
 			beetleMove.receiveHit();
 			checkLife();
@@ -261,7 +261,7 @@ namespace enemy
 			charge /= factor;
 			
 			divtwoclone = Instantiate(divtwo, transform.position, transform.localRotation) as GameObject;
-			MoveToSceneParent.moveToScene(divtwoclone as GameObject);
+			MoveToSceneParent.moveToScene(divtwoclone);
 			
 			beetleMove.receiveHit();
 			checkLife();

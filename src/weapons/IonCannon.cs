@@ -91,7 +91,7 @@ namespace weapons {
 			}
 			// Picks a random value from 0 to the offset, and frame flips its sign on each shot so
 			// shots alternate up and down.
-			float rnd = (float)Random.Range(0f, offset *10f)/10f;
+			float rnd = Random.Range(0f, offset *10f)/10f;
 			rnd = rnd * frame;
 			frame *= -1;
 			ion.GetComponent<Projectile>().direction.y = rnd;
