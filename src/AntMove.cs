@@ -101,8 +101,8 @@ public class AntMove : MonoBehaviour
         {
             float posX = antMove.moveX();
             // y follows 2*sin(2*piFactor - startPi), amplitude 2; the argument passed is not used.
-            float z = antMove.functionPosXtoPosY(antMove.transform.position.x + posX);
-            antMove.transform.Translate(posX, z - antMove.transform.position.y, 0f);
+            float posY = antMove.functionPosXtoPosY(antMove.transform.position.x + posX);
+            antMove.transform.Translate(posX, posY - antMove.transform.position.y, 0f);
 
             float diff = Mathf.Abs(antMove.transform.position.y);
 

@@ -5,24 +5,24 @@ using UnityEngine;
 /// destroyed.
 /// </summary>
 public class ChainTarget : MonoBehaviour {
-		private TargetContainer ionChain;
+		private TargetContainer targetContainer;
 		int id;
 
 	void Start () {
 		GameObject playerOBJ = GameObject.FindGameObjectWithTag("Player");
 
 		if (playerOBJ != null) {
-				ionChain = playerOBJ.GetComponentInChildren<TargetContainer>();
+				targetContainer = playerOBJ.GetComponentInChildren<TargetContainer>();
 				// When a Player is found, a TargetContainer must be in its children, or this line
 				// throws.
-				Debug.Log("targets " + ionChain.addTarget(gameObject));
+				Debug.Log("targets " + targetContainer.addTarget(gameObject));
 		}
 
 	}
 	void OnDestroy(){
 		// Stays null if no Player existed at Start, so nothing is removed.
-		if (ionChain != null) {
-			ionChain.remove(gameObject);
+		if (targetContainer != null) {
+			targetContainer.remove(gameObject);
 		}
 		
 	}
