@@ -14,7 +14,7 @@ namespace weapons {
 		/// Heat timer: it rises while firing up to spreadSpeed and falls at slowDownCounter speed
 		/// after a stop.
 		/// </summary>
-		public float shootingTimer = -1f;
+		public float shootingTimer = invalidShootingTimer;
 		public float shootingFrequency = 0.2f;
 		public float stableShootingTime = 1f;
 		public float spreadSpeed = 3f;
