@@ -15,7 +15,7 @@ public class LevelManager : MonoBehaviour
     void Start()
     {
         // Expects an EventDispatcher on the main camera; Start fails if it is missing.
-        eventDispatcher = (Camera.main as Camera).GetComponent<EventDispatcher>();
+        eventDispatcher = Camera.main.GetComponent<EventDispatcher>();
         eventDispatcher.getENEMY_Dispatcher().subscribeIncoming(this);
         eventDispatcher.getENEMY_Dispatcher().subscribeDestroyed(this);
         eventDispatcher.getENEMY_Dispatcher().subscribeLastOne(this);

@@ -32,7 +32,7 @@ public class ModuleToScene
 
         List<FrameAttributes> frames = new List<FrameAttributes>();
 
-        string[] lines = (bindata as TextAsset).text.Split('\n');
+        string[] lines = bindata.text.Split('\n');
         string[] frameCountTemp = lines[0].Split(':');
         string frameCountString = frameCountTemp[1].TrimEnd('\r');
         // Nulling the header line makes the loop skip it.

@@ -23,7 +23,7 @@ public class PlayModule : MonoBehaviour
     void Start()
     {
         frames = new List<FrameAttributes>();
-        eventDispatcher = (Camera.main as Camera).GetComponent<EventDispatcher>();
+        eventDispatcher = Camera.main.GetComponent<EventDispatcher>();
 
         readData();
     }

@@ -47,7 +47,7 @@ public class PlayWave : MonoBehaviour
         readData();
 
         // The dispatcher is fetched after readData; spawning uses it only later in Update.
-        eventDispatcher = (Camera.main as Camera).GetComponent<EventDispatcher>();
+        eventDispatcher = Camera.main.GetComponent<EventDispatcher>();
     }
     
     /// <summary>

@@ -116,7 +116,7 @@ namespace title {
 					continue;
 				}
 				
-				SpriteRenderer sRTemp = temp.GetComponent<SpriteRenderer>() as SpriteRenderer;
+				SpriteRenderer sRTemp = temp.GetComponent<SpriteRenderer>();
 				float distance = Vector3.Distance(touchPosition, sRTemp.bounds.center);
 				if(distance < min){
 					if(distance < 1.5f){
