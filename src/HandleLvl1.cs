@@ -17,8 +17,7 @@ public class HandleLvl1 : MonoBehaviour {
 
     public void onSpawned(ENEMY_SPAWNED gEvent)
     {
-        EnemyType type = gEvent.type;
-        switch (type)
+        switch (gEvent.type)
         {
             case EnemyType.ANT: // wait to move the red button in, until red ant appears
                 // Two-second delay lets the player see the ant before the button moves in; every

@@ -62,9 +62,7 @@ public class ModuleToScene
         temp = generateEnemy(chunk, offsetFrame, startFrame);
         if (temp != null) frames.Add(temp);
 
-        ModuleAttributes bac = new ModuleAttributes(frames, int.Parse(frameCountString), totalEnemiesCounter);
-
-        return bac;
+        return new ModuleAttributes(frames, int.Parse(frameCountString), totalEnemiesCounter);
     }
 
 
