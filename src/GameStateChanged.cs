@@ -6,8 +6,8 @@ public class GameStateChanged : MonoBehaviour {
     void Start() {
         // Sends the event once when the object starts; the main camera must carry an
         // EventDispatcher.
-        syvefen.EventDispatcher letter = Camera.main.GetComponent<syvefen.EventDispatcher>();
-        letter.sendEvent(new syvefen.PLAYER_BREAk_INPUT(this.gameObject, float.MinValue));
+        syvefen.EventDispatcher eventDispatcher = Camera.main.GetComponent<syvefen.EventDispatcher>();
+        eventDispatcher.sendEvent(new syvefen.PLAYER_BREAk_INPUT(this.gameObject, float.MinValue));
     }
 
     // Update is called once per frame

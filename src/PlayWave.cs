@@ -139,7 +139,7 @@ public class PlayWave : MonoBehaviour
 
         int frameOffset = 0;
         int enemyTotalInLVL = 0;
-        int mods_this_wave = 0;
+        int gap = 0;
 
         // Modules are laid out back to back; an integer line adds a gap before the next module.
         for (int j = startWave; j < lines.Length; j++)
@@ -151,19 +151,19 @@ public class PlayWave : MonoBehaviour
 
             if (isInt)
             {
-                mods_this_wave = fc;
+                gap = fc;
             }
             else
             {
                 TextAsset ta = Resources.Load<TextAsset>("MA_LEVEL/MA_MODULES/" + moduleName.TrimEnd('\r'));
 
                 // Example: module A of 20 frames, then "5", then B: B starts at frame 25.
-                frameOffset += mods_this_wave;
+                frameOffset += gap;
                 ModuleToScene.ModuleAttributes m = ModuleToScene.readFromFile(ta, frameOffset, Mathf.FloorToInt(time));
 
                 frameOffset += m.totalFrames;
                 // The gap applies only to the next module.
-                mods_this_wave = 0;
+                gap = 0;
 
                 // The HUD total counts only enemies not skipped by startFrame.
                 enemyTotalInLVL += m.totalEnemies;
