@@ -92,7 +92,7 @@ public class GameStateButton : MonoBehaviour,ITouchInput {
 		// Because life is 0 here, this only raises a score that is still negative.
 		case 0: current.score = current.score < life ? life : current.score;
 			break;
-		case 1: current.challengeScore = current.challengeScore < life ? life : current.challengeScore;
+		case Levels.Level.LEVEL_TYPE.SUB_LVL_1: current.challengeScore = current.challengeScore < life ? life : current.challengeScore;
 			break;
 		}
 	}
@@ -115,7 +115,7 @@ public class GameStateButton : MonoBehaviour,ITouchInput {
 					current.score = current.score < life ? life : current.score;
 				break;
 				
-			case 1: 
+			case Levels.Level.LEVEL_TYPE.SUB_LVL_1: 
 					nextChallenging(area, life);
 				break;
 		}

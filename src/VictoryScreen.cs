@@ -17,7 +17,7 @@ public class VictoryScreen : MonoBehaviour {
 	void Start() {
 		area = Camera.main.GetComponent<Areas>();
 
-		bool challengeSelected = area.getCurrentArea().levels.getCurrent().selected == 1;
+		bool challengeSelected = area.getCurrentArea().levels.getCurrent().selected == Levels.Level.LEVEL_TYPE.SUB_LVL_1;
 		
 		// This local shadows the field, so nextChallenge only sees the field's inspector value.
 		bool lastInArea = area.getCurrentArea().levels.getLastIndex() == area.getCurrentArea().levels.current;

@@ -154,7 +154,7 @@ namespace title
                     subScene[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].lvl.GetComponent<SelectSubScene>().onSceneTaped();
 
                     break;
-                case 1:
+                case Levels.Level.LEVEL_TYPE.SUB_LVL_1:
                     subsubScenes[Camera.main.GetComponent<Areas>().getCurrentArea().levels.current].onSceneTaped();
 
                     break;
