@@ -246,9 +246,9 @@ public class AudioPlayer : MonoBehaviour {
             relBP = (uint)activePackage.length;
             sustain = activePackage.envelope.sustain;
 
-            attackFactor = 1.0f / (float)package.envelope.attack;
-            decayFactor = 1.0f / (float)package.envelope.decay;
-            releaseFactor = 1.0f / (float)package.envelope.release;
+            attackFactor = 1.0f / package.envelope.attack;
+            decayFactor = 1.0f / package.envelope.decay;
+            releaseFactor = 1.0f / package.envelope.release;
 
             if (verbose) { UnityEngine.Debug.Log("attackFactor: " + attackFactor + " | decayFactor: " + decayFactor + " | sustain: " + sustain + " | releaseFactor: " + releaseFactor + " | relBP:" + relBP); }
 

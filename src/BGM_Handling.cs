@@ -29,7 +29,7 @@ public class BGM_Handling : MonoBehaviour {
             // One measure in seconds: 60/bpm per beat times beats per measure, where the beat
             // length is taken from the note value. For 120 bpm in 4/4, 0.5 * (4 / 1) = 2 s; for
             // 6/8, 0.5 * (6 / 2) = 1.5 s.
-            secondsGrid = 60f / (float)clp.bpm * (clp.taktart[0] / ((float)clp.taktart[1] / 4.0f));
+            secondsGrid = 60f / clp.bpm * (clp.taktart[0] / (clp.taktart[1] / 4.0f));
             // For example, 8 measures at 2 s each give 16 s.
             clipLength = secondsGrid * clp.takte;
             isInit = true;
