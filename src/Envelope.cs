@@ -50,9 +50,8 @@ public class Envelope {
     ///</summary>
     public Envelope convertEnvValuesToSamples_NONDESTRUCTIVE(uint sampleRate) {
         double samplesPerMs = sampleRate / 1000.0;
-        Envelope ret = new Envelope((int)(attack * samplesPerMs), (int)(decay * samplesPerMs),
+        return new Envelope((int)(attack * samplesPerMs), (int)(decay * samplesPerMs),
             sustain, (int)(release * samplesPerMs));
-        return ret;
     }
 
     public string toString() {

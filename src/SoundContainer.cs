@@ -47,8 +47,7 @@ public class SoundContainer : MonoBehaviour {
                         }
                     }
                     else {
-                        SoundPackage package = packages[pLen];
-                        _players[i].duck(package);
+                        _players[i].duck(packages[pLen]);
                     }
                 }
                 // Background music is offered the duck even when no player was free.

@@ -41,8 +41,7 @@ public class SoundPackage {
     /// Returns a converted copy and leaves this package as it is.
     /// </summary>
     public SoundPackage convertEnvValuesToSamples_NONDESTRUCTIVE(uint sampleRate) {
-        SoundPackage ret = new SoundPackage(envelope.convertEnvValuesToSamples_NONDESTRUCTIVE(sampleRate), clip, length * sampleRate, gain, overdrive, pitch, label, duckPrio, masterGain);
-        return ret;
+        return new SoundPackage(envelope.convertEnvValuesToSamples_NONDESTRUCTIVE(sampleRate), clip, length * sampleRate, gain, overdrive, pitch, label, duckPrio, masterGain);
     }
     public void setVolume(float vol) {
         this.masterGain = vol;
