@@ -191,8 +191,8 @@ public class BGM_Handling : MonoBehaviour {
             }
         }
         if (DEBUG) {
-			foreach (SerializableClasses.SpeakerBox sb2 in speakers) {
-	            UnityEngine.Debug.Log(" BGM_Handler >> Got " + sb2.obj.name + " as speaker");
+			foreach (SerializableClasses.SpeakerBox sb in speakers) {
+	            UnityEngine.Debug.Log(" BGM_Handler >> Got " + sb.obj.name + " as speaker");
 	        }
         }
     }

@@ -57,11 +57,11 @@ public class SFX_Container : MonoBehaviour {
     /// A missing tag leaves masterVolume null and logs both errors.
     /// </summary>
     private void initThis() {
-        GameObject t = GameObject.FindWithTag("sound_container");
-        masterVolume = t != null ? t.GetComponentInChildren<VolumeProvider>() : null;
+        GameObject soundContainer = GameObject.FindWithTag("sound_container");
+        masterVolume = soundContainer != null ? soundContainer.GetComponentInChildren<VolumeProvider>() : null;
         if (masterVolume == null) {
             Debug.LogError("MASTER_VOLUME IS NULL");
-            if (t == null) {
+            if (soundContainer == null) {
                 Debug.LogError("SOUND_CONTAINER IS NULL");
             }
         }

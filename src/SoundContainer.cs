@@ -30,14 +30,14 @@ public class SoundContainer : MonoBehaviour {
         } catch {
             UnityEngine.Debug.LogWarning("tryed to get SoundPackage ( name: " + name + ", category: " + category + ") but nothing was found!!");
         }
-        for (int pLen = 0; pLen < packages.Length; pLen++) {
-            if(packages[pLen] != null) {
+        for (int p = 0; p < packages.Length; p++) {
+            if(packages[p] != null) {
                 bool played = false; //gesetzt, wenn erster player ein aktives package hat
                 // The first idle player takes the package. Every other player, including busy
                 // ones, is offered a duck.
                 for (int i = 0; i < _players.Length; i++) {
                     if (_players[i].playState == PLAYSTATE.INACTIVE && !played) {
-                        SoundPackage package = packages[pLen];
+                        SoundPackage package = packages[p];
                         _players[i].startPlay(package);
                         played = true;
                         // length and release are both in samples, so dividing by the output rate
@@ -47,11 +47,11 @@ public class SoundContainer : MonoBehaviour {
                         }
                     }
                     else {
-                        _players[i].duck(packages[pLen]);
+                        _players[i].duck(packages[p]);
                     }
                 }
                 // Background music is offered the duck even when no player was free.
-                _bgm.duck(packages[pLen]);
+                _bgm.duck(packages[p]);
             }
             else {
                 UnityEngine.Debug.LogWarning("! Tryied to startPlay null-SoundPackage ");
