@@ -19,9 +19,9 @@ namespace enemy
         }
 
         /// <summary>
-        /// Charge at which checkLife kills the ant; hides the inherited field of the same name.
+        /// Charge at which checkLife kills the ant.
         /// </summary>
-        new public int divZero = 0;
+        public int divZero = 0;
         public float ticTimer = 0.5f;
         public ParticleSystem gibCannon;
         public bool isNegAnt = false;
